@@ -1,0 +1,23 @@
+using System.Windows;
+using System.Windows.Input;
+
+namespace taldario.PDFCreator.Setup.GUI.Views
+{
+    public partial class ArchitectBusinessView
+    {
+        public ArchitectBusinessView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Gives the install button both logical and keyboard focus once loaded, so keyboard input
+        /// starts there.
+        /// </summary>
+        private void InstallButton_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            FocusManager.SetFocusedElement(this, InstallButton);
+            Keyboard.Focus(InstallButton);
+        }
+    }
+}
