@@ -1,0 +1,8 @@
+namespace taldario.PDFCreator.Core.StartupInterface
+{
+    public enum ExitCode
+    {
+        Ok,
+        Error
+    }
+}

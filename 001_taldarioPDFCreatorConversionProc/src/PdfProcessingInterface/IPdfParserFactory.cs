@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Conversion.Processing.PdfProcessingInterface
+{
+    public interface IPdfParserFactory
+    {
+        IPdfParser BuildPdfParser(string parameterOpenSequence, string parameterCloseSequence);
+    }
+}
