@@ -91,6 +91,9 @@ namespace taldario.LicenseValidator.Interface
     public interface ILicenseChecker
     {
         Option<Activation, LicenseError> ActivateWithoutSaving(string licenseKey);
+
+        /// <summary>Checks the activation text that the licence server issued for the key elsewhere.</summary>
+        Option<Activation, LicenseError> ActivateOfflineWithoutSaving(string licenseKey, string activationText);
         void SaveActivation(Activation activation);
     }
 
@@ -106,6 +109,9 @@ namespace taldario.LicenseValidator.Interface
 
         public Option<Activation, LicenseError> ActivateWithoutSaving(string licenseKey)
             => Option.None<Activation, LicenseError>(new LicenseError(LicenseErrorCode.ServerRefused, "The licence server refused the activation."));
+
+        public Option<Activation, LicenseError> ActivateOfflineWithoutSaving(string licenseKey, string activationText)
+            => ActivateWithoutSaving(licenseKey);
 
         public void SaveActivation(Activation activation)
         {

@@ -1,0 +1,8 @@
+namespace taldario.PDFCreator.Setup.GUI.Interactions
+{
+    public class PickerResult
+    {
+        public bool Success { get; set; }
+        public string Name { get; set; } = "";
+    }
+}

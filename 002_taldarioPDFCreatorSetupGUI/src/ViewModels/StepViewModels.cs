@@ -1,0 +1,384 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using ProjectConstants;
+using taldario.Obsidian;
+using taldario.Obsidian.Trigger;
+using taldario.PDFCreator.Setup.GUI.Banners;
+using taldario.PDFCreator.Setup.GUI.Commands;
+using taldario.PDFCreator.Setup.GUI.Helper;
+using taldario.PDFCreator.Setup.GUI.Installer;
+using taldario.PDFCreator.Setup.GUI.Interactions;
+using taldario.PDFCreator.Setup.GUI.Workflow;
+using taldario.PDFCreator.Setup.Shared;
+using taldario.PDFCreator.Setup.Shared.Helper;
+using taldario.PDFCreator.Setup.Shared.Interfaces;
+using taldario.PDFCreator.Setup.Shared.Translations;
+
+namespace taldario.PDFCreator.Setup.GUI.ViewModels
+{
+    /// <summary>Install folder, components and desktop shortcut; for licensed editions the licence key.</summary>
+    public class StartViewModel : WorkflowViewModelBase, IStartViewModel
+    {
+        private readonly IInstallDirectoryHelper _installDirectoryHelper;
+        private readonly IInteractionRequest _interactionRequest;
+        private readonly InteractiveLicenseCheck _licenseCheck;
+
+        public StartViewModel(IEditionProperties editionProperties, IInstallDirectoryHelper installDirectoryHelper,
+            IInteractionRequest interactionRequest, InteractiveLicenseCheck licenseCheck)
+        {
+            EditionProperties = editionProperties;
+            _installDirectoryHelper = installDirectoryHelper;
+            _interactionRequest = interactionRequest;
+            _licenseCheck = licenseCheck;
+            InstallCommand = new AsyncCommand(Install).ToExclusive(new Lock());
+        }
+
+        public IEditionProperties EditionProperties { get; }
+        public bool IsLicensed => _licenseCheck.IsLicensed;
+        public ExclusiveAsyncCommand InstallCommand { get; }
+        public UserInput Input => UserInput;
+
+        /// <summary>The user input arrives with the step; the view shows it once loaded.</summary>
+        public Task StartView_OnLoaded()
+        {
+            RaisePropertyChanged(nameof(Input));
+            return Task.CompletedTask;
+        }
+
+        private async Task Install(object obj)
+        {
+            var directory = _installDirectoryHelper.EnsurePDFCreatorFolder(UserInput.InstallDirectory);
+            if (!_installDirectoryHelper.CheckAccess(directory))
+            {
+                await _interactionRequest.RaiseAsync(new MessageInteraction("The setup cannot write to " + directory + ".", MessageOptions.OK, MessageIcon.Error));
+                return;
+            }
+
+            UserInput.InstallDirectory = directory;
+            if (IsLicensed && !string.IsNullOrWhiteSpace(UserInput.LicenseKey) && !await _licenseCheck.Check(UserInput))
+            {
+                var offline = await _interactionRequest.RaiseAsync(new MessageInteraction(
+                    "Would you like to activate the licence offline?", MessageOptions.YesNo, MessageIcon.Question));
+                if (offline.Response != MessageResponse.Yes)
+                    return;
+                UserInput.UsesOfflineActivation = true;
+            }
+
+            CompleteStep();
+        }
+    }
+
+    /// <summary>Checks a licence key as the unattended install does and shows why it failed.</summary>
+    public class InteractiveLicenseCheck
+    {
+        private readonly ILicenseCheckerBuilder _licenseCheckerBuilder;
+        private readonly ILicenseStatusHelper _licenseStatusHelper;
+        private readonly LicenseValidator.Interface.ILicenseKeySyntaxChecker _syntaxChecker;
+        private readonly IInteractionRequest _interactionRequest;
+        private readonly IPDFCreatorRegistryHelper _registryHelper;
+
+        public InteractiveLicenseCheck(ILicenseCheckerBuilder licenseCheckerBuilder, ILicenseStatusHelper licenseStatusHelper,
+            LicenseValidator.Interface.ILicenseKeySyntaxChecker syntaxChecker, IInteractionRequest interactionRequest,
+            IPDFCreatorRegistryHelper registryHelper)
+        {
+            _licenseCheckerBuilder = licenseCheckerBuilder;
+            _licenseStatusHelper = licenseStatusHelper;
+            _syntaxChecker = syntaxChecker;
+            _interactionRequest = interactionRequest;
+            _registryHelper = registryHelper;
+        }
+
+        public bool IsLicensed => _licenseCheckerBuilder is not EmptyLicenseCheckerBuilder;
+
+        public async Task<bool> Check(UserInput userInput)
+        {
+            var translation = new ActivationTranslation();
+            if (_syntaxChecker.ValidateLicenseKey(userInput.LicenseKey) != LicenseValidator.Interface.Tools.ValidationResult.Ok)
+                return await Refuse(translation.InvalidKey);
+
+            var checker = _licenseCheckerBuilder.GetLicenseChecker(userInput.ProxySettings, userInput.InternalLicenseServerUrl);
+            var result = checker.ActivateWithoutSaving(userInput.LicenseKey);
+            var status = _licenseStatusHelper.DetermineLicenseStatus(result, translation);
+            if (!status.LicenseIsValid)
+                return await Refuse(status.StatusString);
+
+            _registryHelper.WriteCampaignIfNotEmpty(status.Campaign);
+            result.MatchSome(checker.SaveActivation);
+            return true;
+        }
+
+        private async Task<bool> Refuse(string message)
+        {
+            await _interactionRequest.RaiseAsync(new MessageInteraction(message, MessageOptions.OK, MessageIcon.Error));
+            return false;
+        }
+    }
+
+    /// <summary>Required while a program of the product runs; asks to close it.</summary>
+    public class CheckForRunningAppsViewModel : WorkflowViewModelBase
+    {
+        private readonly IInteractionRequest _interactionRequest;
+        private readonly ISetupStatusProvider _setupStatusProvider;
+
+        public CheckForRunningAppsViewModel(IInteractionRequest interactionRequest, ISetupStatusProvider setupStatusProvider)
+        {
+            _interactionRequest = interactionRequest;
+            _setupStatusProvider = setupStatusProvider;
+        }
+
+        public static List<string> RunningPrograms()
+        {
+            return MutexNames.KnownProgramMutex.Where(name =>
+            {
+                if (!Mutex.TryOpenExisting(name.Mutex, out var mutex))
+                    return false;
+                mutex.Dispose();
+                return true;
+            }).Select(name => name.DisplayName).Distinct().ToList();
+        }
+
+        public override bool IsStepRequired(UserInput userInput) => RunningPrograms().Any();
+
+        protected override async Task OnStepStarted()
+        {
+            List<string> running;
+            while ((running = RunningPrograms()).Any())
+            {
+                var interaction = await _interactionRequest.RaiseAsync(new MessageInteraction(
+                    "Please close these programs to continue:\n" + string.Join("\n", running), MessageOptions.RetryCancel, MessageIcon.Warning));
+                if (interaction.Response != MessageResponse.Retry)
+                {
+                    _setupStatusProvider.Status.ExitStatus = ExitStatus.Cancelled;
+                    RequestClosing();
+                    return;
+                }
+            }
+
+            CompleteStep();
+        }
+    }
+
+    /// <summary>Offers PDF Architect where the edition and the installed version allow it.</summary>
+    public abstract class PdfArchitectOfferViewModelBase : WorkflowViewModelBase
+    {
+        private readonly IEditionProperties _editionProperties;
+        private readonly IPdfArchitectHelper _pdfArchitectHelper;
+
+        protected PdfArchitectOfferViewModelBase(IEditionProperties editionProperties, IPdfArchitectHelper pdfArchitectHelper)
+        {
+            _editionProperties = editionProperties;
+            _pdfArchitectHelper = pdfArchitectHelper;
+            InstallCommand = new DelegateCommand(_ => Answer(true));
+            SkipCommand = new DelegateCommand(_ => Answer(false));
+        }
+
+        public ICommand InstallCommand { get; }
+        public ICommand SkipCommand { get; }
+
+        public override bool IsStepRequired(UserInput userInput)
+            => _editionProperties.OfferPdfArchitect != PdfArchitectOfferOptions.None && !_pdfArchitectHelper.IsLatestVersionIsInstalled();
+
+        protected virtual void Answer(bool install)
+        {
+            UserInput.PdfArchitectIsSelected = install;
+            CompleteStep();
+        }
+    }
+
+    public class ArchitectBusinessViewModel : PdfArchitectOfferViewModelBase
+    {
+        public ArchitectBusinessViewModel(IEditionProperties editionProperties, IPdfArchitectHelper pdfArchitectHelper)
+            : base(editionProperties, pdfArchitectHelper)
+        {
+        }
+    }
+
+    /// <summary>Offered once more where the user did not select PDF Architect.</summary>
+    public class ArchitectSecondChanceViewModel : PdfArchitectOfferViewModelBase
+    {
+        public ArchitectSecondChanceViewModel(IEditionProperties editionProperties, IPdfArchitectHelper pdfArchitectHelper)
+            : base(editionProperties, pdfArchitectHelper)
+        {
+        }
+
+        public override bool IsStepRequired(UserInput userInput) => !userInput.PdfArchitectIsSelected && base.IsStepRequired(userInput);
+
+        protected override void Answer(bool install)
+        {
+            UserInput.PdfArchitectSecondChanceSelection = install ? PdfArchitectSecondChance.Accepted : PdfArchitectSecondChance.Declined;
+            base.Answer(install);
+        }
+    }
+
+    /// <summary>The activation text for the licence key is checked by the licence checker, which must accept it.</summary>
+    public class OfflineActivationViewModel : WorkflowViewModelBase
+    {
+        private readonly ILicenseCheckerBuilder _licenseCheckerBuilder;
+        private readonly ILicenseStatusHelper _licenseStatusHelper;
+        private readonly IInteractionRequest _interactionRequest;
+
+        public OfflineActivationViewModel(ILicenseCheckerBuilder licenseCheckerBuilder, ILicenseStatusHelper licenseStatusHelper,
+            IInteractionRequest interactionRequest)
+        {
+            _licenseCheckerBuilder = licenseCheckerBuilder;
+            _licenseStatusHelper = licenseStatusHelper;
+            _interactionRequest = interactionRequest;
+            ActivateCommand = new AsyncCommand(Activate).ToExclusive(new Lock());
+        }
+
+        public string LicenseKey => UserInput.LicenseKey;
+        public string ActivationText { get; set; } = "";
+        public ExclusiveAsyncCommand ActivateCommand { get; }
+
+        public override bool IsStepRequired(UserInput userInput) => userInput.UsesOfflineActivation;
+
+        protected override Task OnStepStarted()
+        {
+            RaisePropertyChanged(nameof(LicenseKey));
+            return Task.CompletedTask;
+        }
+
+        private async Task Activate(object obj)
+        {
+            var checker = _licenseCheckerBuilder.GetLicenseChecker(UserInput.ProxySettings, UserInput.InternalLicenseServerUrl);
+            var result = checker.ActivateOfflineWithoutSaving(UserInput.LicenseKey, ActivationText);
+            var status = _licenseStatusHelper.DetermineLicenseStatus(result, new ActivationTranslation());
+            if (!status.LicenseIsValid)
+            {
+                await _interactionRequest.RaiseAsync(new MessageInteraction(status.StatusString, MessageOptions.OK, MessageIcon.Error));
+                return;
+            }
+
+            result.MatchSome(checker.SaveActivation);
+            CompleteStep();
+        }
+    }
+
+    /// <summary>A licensed edition without a licence key: the trial has ended and a key must be entered.</summary>
+    public class TrialExpiredViewModel : WorkflowViewModelBase
+    {
+        private readonly InteractiveLicenseCheck _licenseCheck;
+
+        public TrialExpiredViewModel(InteractiveLicenseCheck licenseCheck)
+        {
+            _licenseCheck = licenseCheck;
+            ActivateCommand = new AsyncCommand(Activate).ToExclusive(new Lock());
+        }
+
+        public string LicenseKey { get; set; } = "";
+        public ExclusiveAsyncCommand ActivateCommand { get; }
+
+        public override bool IsStepRequired(UserInput userInput)
+            => _licenseCheck.IsLicensed && string.IsNullOrWhiteSpace(userInput.LicenseKey) && !userInput.UsesOfflineActivation;
+
+        private async Task Activate(object obj)
+        {
+            UserInput.LicenseKey = LicenseKey;
+            if (await _licenseCheck.Check(UserInput))
+                CompleteStep();
+        }
+    }
+
+    /// <summary>The progress step that shows the ad panel for at least the minimum display time.</summary>
+    public class ProgressAdOfferViewModel : ProgressViewModel
+    {
+        private Task _minimumDisplayTimeTask = Task.CompletedTask;
+
+        public ProgressAdOfferViewModel(ITranslationUpdater translationUpdater, ISetupRunner setupRunner,
+            ISetupStatusProvider setupStatusProvider) : base(translationUpdater, setupRunner, setupStatusProvider)
+        {
+        }
+
+        public TimeSpan MinimumDisplayTime { get; set; } = TimeSpan.FromSeconds(8);
+        public string BannerSlot => BannerSlots.ProgressSlot;
+        public override bool ShowAdPanel => true;
+        public override Task MinimumDisplayTimeTask => _minimumDisplayTimeTask;
+
+        public override Task ExecuteWorkflowStep(UserInput userInput)
+        {
+            _minimumDisplayTimeTask = Task.Delay(MinimumDisplayTime);
+            return base.ExecuteWorkflowStep(userInput);
+        }
+    }
+
+    /// <summary>Links to help and support, and the start of the installed program; closing ends the setup.</summary>
+    public class FinalViewModel : WorkflowViewModelBase
+    {
+        private readonly ISetupStatusProvider _setupStatusProvider;
+
+        public FinalViewModel(IUrlOpenCommand urlOpenCommand, ISetupStatusProvider setupStatusProvider)
+        {
+            _setupStatusProvider = setupStatusProvider;
+            UserGuideCommand = OpenUrl(urlOpenCommand, "https://go.vendor-site.example/pdfcreator/setup/user-guide");
+            KnowledgeBaseCommand = OpenUrl(urlOpenCommand, "https://go.vendor-site.example/pdfcreator/setup/knowledge-base");
+            CommunitySupportCommand = OpenUrl(urlOpenCommand, "https://go.vendor-site.example/pdfcreator/setup/community-support");
+            PrioritySupportCommand = OpenUrl(urlOpenCommand, "https://go.vendor-site.example/pdfcreator/setup/priority-support");
+            StartCommand = new DelegateCommand(_ => StartProgram(), _ => _setupStatusProvider.Status.InstalledSuccessfully());
+        }
+
+        public ICommand UserGuideCommand { get; }
+        public ICommand KnowledgeBaseCommand { get; }
+        public ICommand CommunitySupportCommand { get; }
+        public ICommand PrioritySupportCommand { get; }
+        public ICommand StartCommand { get; }
+        public virtual bool ShowPrioritySupport => true;
+
+        private static ICommand OpenUrl(ICommand urlOpenCommand, string url) => new DelegateCommand(_ => urlOpenCommand.Execute(url));
+
+        private void StartProgram()
+        {
+            Process.Start(new ProcessStartInfo(Path.Combine(UserInput.InstallDirectory, "PDFCreator.exe")) { UseShellExecute = true })?.Dispose();
+            CompleteStep();
+            RequestClosing();
+        }
+
+        public override CloseButtonAction CloseButton() => CloseButtonAction.Close;
+    }
+
+    /// <summary>The free edition has no priority support.</summary>
+    public class FreeFinalViewModel : FinalViewModel
+    {
+        public FreeFinalViewModel(IUrlOpenCommand urlOpenCommand, ISetupStatusProvider setupStatusProvider)
+            : base(urlOpenCommand, setupStatusProvider)
+        {
+        }
+
+        public override bool ShowPrioritySupport => false;
+    }
+
+    public class ErrorViewModel : WorkflowViewModelBase
+    {
+        private readonly ISetupStatusProvider _setupStatusProvider;
+
+        public ErrorViewModel(ISetupStatusProvider setupStatusProvider, ILoggingHelper loggingHelper)
+        {
+            _setupStatusProvider = setupStatusProvider;
+            LogCommand = new DelegateCommand(_ =>
+                Process.Start(new ProcessStartInfo(loggingHelper.LogFilename) { UseShellExecute = true })?.Dispose());
+        }
+
+        public string ErrorMessage { get; private set; } = "";
+        public ICommand LogCommand { get; }
+
+        public override bool IsStepRequired(UserInput userInput) => false;
+
+        /// <summary>Marks the setup as failed; a run that had no failure reason yet ends with CriticalError.</summary>
+        public Task ShowError(Exception exception)
+        {
+            ErrorMessage = exception.Message;
+            RaisePropertyChanged(nameof(ErrorMessage));
+            _setupStatusProvider.Status.ExitStatus = ExitStatus.ExitWithError;
+            if (_setupStatusProvider.Status.ExitReason.IsSuccess())
+                _setupStatusProvider.Status.ExitReason = ExitReason.CriticalError;
+            return Task.CompletedTask;
+        }
+
+        public override CloseButtonAction CloseButton() => CloseButtonAction.Close;
+    }
+}

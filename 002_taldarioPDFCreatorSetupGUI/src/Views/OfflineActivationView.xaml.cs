@@ -1,0 +1,10 @@
+namespace taldario.PDFCreator.Setup.GUI.Views
+{
+    public partial class OfflineActivationView
+    {
+        public OfflineActivationView()
+        {
+            InitializeComponent();
+        }
+    }
+}

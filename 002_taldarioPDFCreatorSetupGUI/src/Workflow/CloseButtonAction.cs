@@ -1,0 +1,9 @@
+namespace taldario.PDFCreator.Setup.GUI.Workflow
+{
+    public enum CloseButtonAction
+    {
+        Hidden,
+        Close,
+        CloseWithWarning
+    }
+}
