@@ -33,8 +33,17 @@ namespace taldario.PDFCreator.Setup
         public static Container BuildContainer(PDFCreatorProductId edition)
         {
             var container = new Container();
-            container.Options.DefaultLifestyle = Lifestyle.Singleton;
+            RegisterServices(container, edition);
+            RegisterWindows(container, edition);
+            return container;
+        }
 
+        /// <summary>Everything but the windows: the workflow, launch conditions, unattended install and helpers.</summary>
+        public static void RegisterServices(Container container, PDFCreatorProductId edition)
+        {
+            // Registered services are shared (one SetupStatusProvider for all); steps, view models and views are made as they are needed.
+            container.Options.DefaultLifestyle = Lifestyle.Singleton;
+            container.Options.ResolveUnregisteredConcreteTypes = true;
             RegisterEdition(container, edition);
 
             container.Register<ISetupStatusProvider, SetupStatusProvider>();
@@ -86,7 +95,12 @@ namespace taldario.PDFCreator.Setup
             container.Register<IWindowHandleProvider, WindowHandleProvider>();
             container.Register<IUrlOpenCommand, UrlOpenCommand>();
             container.Register<IDirectoryObjectPicker, DirectoryObjectPickerStandIn>();
+        }
 
+        /// <summary>The windows, the edition's steps and the views that answer interactions.</summary>
+        private static void RegisterWindows(Container container, PDFCreatorProductId edition)
+        {
+            container.Collection.Register<IWorkflowStep>(WorkflowSteps(edition));
             container.Register<MessageViewModel>(Lifestyle.Transient);
             container.Register(() =>
             {
@@ -98,8 +112,6 @@ namespace taldario.PDFCreator.Setup
             container.Register<IInteractionRequest, InteractionRequest>();
             container.Register<IErrorStep, ErrorStep>();
             container.Register<IMainWindowLauncher, MainWindowLauncher>();
-
-            return container;
         }
 
         private static void RegisterEdition(Container container, PDFCreatorProductId edition)
@@ -113,9 +125,6 @@ namespace taldario.PDFCreator.Setup
                         typeof(DoNotInstallOlderVersionLaunchCondition), typeof(IncompatibleProgramIsInstalledLaunchCondition),
                         typeof(DoNotInstallOnTerminalServerLaunchCondition), typeof(ShutdownPDFCreatorStandbyLaunchCondition),
                         typeof(PreLoadBannersLaunchCondition));
-                    container.Collection.Register<IWorkflowStep>(typeof(StartStep), typeof(CheckForRunningAppsStep),
-                        typeof(TrialExpiredStep), typeof(OfflineActivationStep), typeof(ArchitectBusinessStep), typeof(ProgressStep),
-                        typeof(FinalStep));
                     break;
                 case PDFCreatorProductId.PDFCreatorTerminalServer:
                 case PDFCreatorProductId.PDFCreatorServer:
@@ -128,9 +137,6 @@ namespace taldario.PDFCreator.Setup
                     container.Collection.Register<ILaunchCondition>(typeof(IsSupportedArchitectureLaunchCondition),
                         typeof(DoNotInstallOlderVersionLaunchCondition), typeof(IncompatibleProgramIsInstalledLaunchCondition),
                         typeof(ShutdownPDFCreatorStandbyLaunchCondition), typeof(PreLoadBannersLaunchCondition));
-                    container.Collection.Register<IWorkflowStep>(typeof(StartStep), typeof(CheckForRunningAppsStep),
-                        typeof(OfflineActivationStep), isServer ? typeof(ServiceConfigStepServer) : typeof(ServiceConfigStepTerminalServer),
-                        typeof(ProgressStep), typeof(FinalStep));
                     break;
                 default:
                     container.Register<IEditionProperties, FreeEditionProperties>();
@@ -139,9 +145,38 @@ namespace taldario.PDFCreator.Setup
                         typeof(DoNotInstallOlderVersionLaunchCondition), typeof(IncompatibleProgramIsInstalledLaunchCondition),
                         typeof(DoNotInstallOnTerminalServerLaunchCondition), typeof(DoNotInstallOnEnterpriseMultiSessionLaunchCondition),
                         typeof(ShutdownPDFCreatorStandbyLaunchCondition), typeof(PreLoadBannersLaunchCondition));
-                    container.Collection.Register<IWorkflowStep>(typeof(StartStep), typeof(CheckForRunningAppsStep),
-                        typeof(ArchitectSecondChanceStep), typeof(ProgressAdOfferStep), typeof(FreeFinalStep));
                     break;
+            }
+        }
+
+        private static Type[] WorkflowSteps(PDFCreatorProductId edition)
+        {
+            switch (edition)
+            {
+                case PDFCreatorProductId.PDFCreatorProfessional:
+                    return new[]
+                    {
+                        typeof(StartStep), typeof(CheckForRunningAppsStep), typeof(TrialExpiredStep), typeof(OfflineActivationStep),
+                        typeof(ArchitectBusinessStep), typeof(ProgressStep), typeof(FinalStep)
+                    };
+                case PDFCreatorProductId.PDFCreatorTerminalServer:
+                    return new[]
+                    {
+                        typeof(StartStep), typeof(CheckForRunningAppsStep), typeof(OfflineActivationStep), typeof(ServiceConfigStepTerminalServer),
+                        typeof(ProgressStep), typeof(FinalStep)
+                    };
+                case PDFCreatorProductId.PDFCreatorServer:
+                    return new[]
+                    {
+                        typeof(StartStep), typeof(CheckForRunningAppsStep), typeof(OfflineActivationStep), typeof(ServiceConfigStepServer),
+                        typeof(ProgressStep), typeof(FinalStep)
+                    };
+                default:
+                    return new[]
+                    {
+                        typeof(StartStep), typeof(CheckForRunningAppsStep), typeof(ArchitectSecondChanceStep), typeof(ProgressAdOfferStep),
+                        typeof(FreeFinalStep)
+                    };
             }
         }
     }

@@ -42,10 +42,9 @@ namespace taldario.PDFCreator.Setup.GUI
                 installCheck.IsUpdate = setupStatus.IsUpdate;
                 installCheck.LanguageIso2LetterCode = userInput.LanguageIso2LetterCode;
                 installCheck.PdfArchitectInstalledVersion = alreadyInstalledPdfArchitectVersion;
-                // A Major of 9 or higher counts as latest. A null version here throws, which the
-                // catch turns into a partly filled metric.
+                // A Major of 9 or higher counts as latest; no installed version is not the latest.
                 installCheck.PdfArchitectLatestAlreadyInstalled =
-                    alreadyInstalledPdfArchitectVersion.Major >= 9;
+                    alreadyInstalledPdfArchitectVersion?.Major >= 9;
                 installCheck.PdfArchitectSecondChance = userInput.PdfArchitectSecondChanceSelection;
                 installCheck.PdfArchitectUnselected = !userInput.PdfArchitectIsSelected;
                 installCheck.Product = BaseGetProductString(editionProperties.InstallCheckProductID);

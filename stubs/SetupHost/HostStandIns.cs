@@ -31,7 +31,7 @@ namespace SetupHost
         public int ProgressCurrentPosition { get; private set; }
         public int ProgressTotal { get; private set; }
         public string ProductVersion => Assembly.GetEntryAssembly()?.GetName().Version?.ToString() ?? "0.0.0.0";
-        public string LogFile { get; } = Path.Combine(Path.GetTempPath(), $"PDFCreatorSetup_msi_{Environment.ProcessId}.log");
+        public string LogFile { get; } = Path.Combine(Path.GetTempPath(), $"PDFCreatorSetup_msi_{Guid.NewGuid():N}.log");
         public int MsiErrorCode { get; private set; }
 
         public event EventHandler ActionStarted;

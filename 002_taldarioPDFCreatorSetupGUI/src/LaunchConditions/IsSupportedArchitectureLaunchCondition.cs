@@ -43,7 +43,7 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
             }
 
             _logger.Error("The architecture {0} is not supported!", architecture);
-            _setupStatusProvider.Status.ExitReason = ExitReason.UnsupportedOS;
+            _setupStatusProvider.Status.ExitReason = ExitReason.UnsupportedArchitecture;
 
             return ExitReason.UnsupportedArchitecture;
         }
