@@ -193,7 +193,7 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
             BoundingBox = letters.Count == 0
                 ? new Rectangle()
                 : new Rectangle(letters.Min(l => l.StartBaseLine.X), letters.Min(l => l.StartBaseLine.Y),
-                    letters.Max(l => l.EndBaseLine.X), letters.Max(l => l.GlyphRectangle.Top));
+                    letters.Max(l => l.EndBaseLine.X), letters.Max(l => l.BoundingBox.Top));
         }
 
         internal IGraphicsStateOperation Operation { get; }
@@ -231,8 +231,8 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
         internal Font(List<PigLetter> letters)
         {
             var sized = letters.Where(letter => letter.PointSize > 0).ToList();
-            Ascent = sized.Select(l => (l.GlyphRectangle.Top - l.StartBaseLine.Y) / l.PointSize).DefaultIfEmpty().Max();
-            Descent = sized.Select(l => (l.StartBaseLine.Y - l.GlyphRectangle.Bottom) / l.PointSize).DefaultIfEmpty().Max();
+            Ascent = sized.Select(l => (l.BoundingBox.Top - l.StartBaseLine.Y) / l.PointSize).DefaultIfEmpty().Max();
+            Descent = sized.Select(l => (l.StartBaseLine.Y - l.BoundingBox.Bottom) / l.PointSize).DefaultIfEmpty().Max();
         }
 
         public double Ascent { get; }
