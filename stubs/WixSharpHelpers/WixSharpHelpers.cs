@@ -34,6 +34,13 @@ namespace WixSharpHelpers
         public string DisplayName { get; set; } = "";
         public string DisplayVersion { get; set; } = "";
         public bool SystemComponent { get; set; }
+
+        /// <summary>The highest DisplayVersion that parses, null where none does.</summary>
+        public static Version LatestVersion(IEnumerable<UninstallEntry> entries)
+        {
+            return entries.Select(entry => Version.TryParse(entry.DisplayVersion, out var version) ? version : null)
+                .Where(version => version != null).DefaultIfEmpty().Max();
+        }
     }
 
     public class UninstallEntries
@@ -117,8 +124,7 @@ namespace WixSharpHelpers
 
         public Version GetInstalledVersion(Guid upgradeCode)
         {
-            return MsiEntries(upgradeCode).Select(entry => Version.TryParse(entry.DisplayVersion, out var version) ? version : null)
-                .Where(version => version != null).DefaultIfEmpty().Max();
+            return UninstallEntry.LatestVersion(MsiEntries(upgradeCode));
         }
 
         public bool IsProductInstalled(string appId) => InnoSetupEntries(appId).Any();

@@ -274,7 +274,7 @@ namespace Setup.Tests
             await professional.InstallCommand.ExecuteAsync(null);
             Assert.True(step.IsCompleted && input.UsesOfflineActivation);
 
-            var offline = new OfflineActivationViewModel(new LicenseCheckerBuilder(), new LicenseStatusHelper(), _request.Object);
+            var offline = new OfflineActivationViewModel(licensed);
             Assert.True(offline.IsStepRequired(input));
             step = offline.ExecuteWorkflowStep(input);
             offline.ActivationText = "activation";

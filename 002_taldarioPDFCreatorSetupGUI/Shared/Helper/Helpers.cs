@@ -101,13 +101,7 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
 
-        public static bool IsStandbyRunning()
-        {
-            if (!Mutex.TryOpenExisting(MutexNames.PdfCreatorStandby.Mutex, out var mutex))
-                return false;
-            mutex.Dispose();
-            return true;
-        }
+        public static bool IsStandbyRunning() => MutexNames.PdfCreatorStandby.IsHeld();
 
         public void ShutdownAsync() => Task.Run(() => Shutdown(TimeSpan.FromSeconds(30)));
 
@@ -132,6 +126,18 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
         }
     }
 
+    public static class MutexNameExtension
+    {
+        /// <summary>Whether a running program holds the mutex.</summary>
+        public static bool IsHeld(this MutexName mutexName)
+        {
+            if (!Mutex.TryOpenExisting(mutexName.Mutex, out var mutex))
+                return false;
+            mutex.Dispose();
+            return true;
+        }
+    }
+
     public class PdfArchitectHelper : IPdfArchitectHelper
     {
         private readonly UninstallEntries _uninstallEntries;
@@ -143,9 +149,8 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
 
         public Version GetInstalledPdfArchitectVersion()
         {
-            return _uninstallEntries.Read().Where(entry => entry.DisplayName.StartsWith("PDF Architect", StringComparison.OrdinalIgnoreCase))
-                .Select(entry => Version.TryParse(entry.DisplayVersion, out var version) ? version : null)
-                .Where(version => version != null).DefaultIfEmpty().Max();
+            return UninstallEntry.LatestVersion(_uninstallEntries.Read()
+                .Where(entry => entry.DisplayName.StartsWith("PDF Architect", StringComparison.OrdinalIgnoreCase)));
         }
 
         /// <summary>A Major of 9 or higher counts as latest.</summary>

@@ -19,9 +19,12 @@ namespace taldario.PDFCreator.Setup.GUI.Commands
 
         public bool CanExecute(object parameter) => parameter is string;
 
-        public void Execute(object parameter)
+        public void Execute(object parameter) => Open((string)parameter);
+
+        /// <summary>Opens a URL, file or program the way the Windows shell does.</summary>
+        public static void Open(string target)
         {
-            Process.Start(new ProcessStartInfo((string)parameter) { UseShellExecute = true })?.Dispose();
+            Process.Start(new ProcessStartInfo(target) { UseShellExecute = true })?.Dispose();
         }
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ProjectConstants;
@@ -19,6 +17,10 @@ using taldario.PDFCreator.Setup.Shared;
 using taldario.PDFCreator.Setup.Shared.Helper;
 using taldario.PDFCreator.Setup.Shared.Interfaces;
 using taldario.PDFCreator.Setup.Shared.Translations;
+using Optional;
+using taldario.LicenseValidator.Interface;
+using taldario.LicenseValidator.Interface.Data;
+using taldario.LicenseValidator.Interface.Tools;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
@@ -79,12 +81,12 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
     {
         private readonly ILicenseCheckerBuilder _licenseCheckerBuilder;
         private readonly ILicenseStatusHelper _licenseStatusHelper;
-        private readonly LicenseValidator.Interface.ILicenseKeySyntaxChecker _syntaxChecker;
+        private readonly ILicenseKeySyntaxChecker _syntaxChecker;
         private readonly IInteractionRequest _interactionRequest;
         private readonly IPDFCreatorRegistryHelper _registryHelper;
 
         public InteractiveLicenseCheck(ILicenseCheckerBuilder licenseCheckerBuilder, ILicenseStatusHelper licenseStatusHelper,
-            LicenseValidator.Interface.ILicenseKeySyntaxChecker syntaxChecker, IInteractionRequest interactionRequest,
+            ILicenseKeySyntaxChecker syntaxChecker, IInteractionRequest interactionRequest,
             IPDFCreatorRegistryHelper registryHelper)
         {
             _licenseCheckerBuilder = licenseCheckerBuilder;
@@ -98,13 +100,23 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public async Task<bool> Check(UserInput userInput)
         {
-            var translation = new ActivationTranslation();
-            if (_syntaxChecker.ValidateLicenseKey(userInput.LicenseKey) != LicenseValidator.Interface.Tools.ValidationResult.Ok)
-                return await Refuse(translation.InvalidKey);
+            if (_syntaxChecker.ValidateLicenseKey(userInput.LicenseKey) != ValidationResult.Ok)
+                return await Refuse(new ActivationTranslation().InvalidKey);
 
+            return await Activate(userInput, checker => checker.ActivateWithoutSaving(userInput.LicenseKey));
+        }
+
+        /// <summary>Checks the activation text that the licence server issued for the key elsewhere.</summary>
+        public Task<bool> CheckOffline(UserInput userInput, string activationText)
+            => Activate(userInput, checker => checker.ActivateOfflineWithoutSaving(userInput.LicenseKey, activationText));
+
+        /// <summary>Saves the activation only where its status is valid; otherwise shows why.</summary>
+        private async Task<bool> Activate(UserInput userInput,
+            Func<ILicenseChecker, Option<Activation, LicenseError>> activate)
+        {
             var checker = _licenseCheckerBuilder.GetLicenseChecker(userInput.ProxySettings, userInput.InternalLicenseServerUrl);
-            var result = checker.ActivateWithoutSaving(userInput.LicenseKey);
-            var status = _licenseStatusHelper.DetermineLicenseStatus(result, translation);
+            var result = activate(checker);
+            var status = _licenseStatusHelper.DetermineLicenseStatus(result, new ActivationTranslation());
             if (!status.LicenseIsValid)
                 return await Refuse(status.StatusString);
 
@@ -134,13 +146,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public static List<string> RunningPrograms()
         {
-            return MutexNames.KnownProgramMutex.Where(name =>
-            {
-                if (!Mutex.TryOpenExisting(name.Mutex, out var mutex))
-                    return false;
-                mutex.Dispose();
-                return true;
-            }).Select(name => name.DisplayName).Distinct().ToList();
+            return MutexNames.KnownProgramMutex.Where(name => name.IsHeld()).Select(name => name.DisplayName).Distinct().ToList();
         }
 
         public override bool IsStepRequired(UserInput userInput) => RunningPrograms().Any();
@@ -219,16 +225,11 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
     /// <summary>The activation text for the licence key is checked by the licence checker, which must accept it.</summary>
     public class OfflineActivationViewModel : WorkflowViewModelBase
     {
-        private readonly ILicenseCheckerBuilder _licenseCheckerBuilder;
-        private readonly ILicenseStatusHelper _licenseStatusHelper;
-        private readonly IInteractionRequest _interactionRequest;
+        private readonly InteractiveLicenseCheck _licenseCheck;
 
-        public OfflineActivationViewModel(ILicenseCheckerBuilder licenseCheckerBuilder, ILicenseStatusHelper licenseStatusHelper,
-            IInteractionRequest interactionRequest)
+        public OfflineActivationViewModel(InteractiveLicenseCheck licenseCheck)
         {
-            _licenseCheckerBuilder = licenseCheckerBuilder;
-            _licenseStatusHelper = licenseStatusHelper;
-            _interactionRequest = interactionRequest;
+            _licenseCheck = licenseCheck;
             ActivateCommand = new AsyncCommand(Activate).ToExclusive(new Lock());
         }
 
@@ -246,17 +247,8 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         private async Task Activate(object obj)
         {
-            var checker = _licenseCheckerBuilder.GetLicenseChecker(UserInput.ProxySettings, UserInput.InternalLicenseServerUrl);
-            var result = checker.ActivateOfflineWithoutSaving(UserInput.LicenseKey, ActivationText);
-            var status = _licenseStatusHelper.DetermineLicenseStatus(result, new ActivationTranslation());
-            if (!status.LicenseIsValid)
-            {
-                await _interactionRequest.RaiseAsync(new MessageInteraction(status.StatusString, MessageOptions.OK, MessageIcon.Error));
-                return;
-            }
-
-            result.MatchSome(checker.SaveActivation);
-            CompleteStep();
+            if (await _licenseCheck.CheckOffline(UserInput, ActivationText))
+                CompleteStep();
         }
     }
 
@@ -333,7 +325,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         private void StartProgram()
         {
-            Process.Start(new ProcessStartInfo(Path.Combine(UserInput.InstallDirectory, "PDFCreator.exe")) { UseShellExecute = true })?.Dispose();
+            UrlOpenCommand.Open(Path.Combine(UserInput.InstallDirectory, "PDFCreator.exe"));
             CompleteStep();
             RequestClosing();
         }
@@ -359,8 +351,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public ErrorViewModel(ISetupStatusProvider setupStatusProvider, ILoggingHelper loggingHelper)
         {
             _setupStatusProvider = setupStatusProvider;
-            LogCommand = new DelegateCommand(_ =>
-                Process.Start(new ProcessStartInfo(loggingHelper.LogFilename) { UseShellExecute = true })?.Dispose());
+            LogCommand = new DelegateCommand(_ => UrlOpenCommand.Open(loggingHelper.LogFilename));
         }
 
         public string ErrorMessage { get; private set; } = "";
