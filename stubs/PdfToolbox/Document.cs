@@ -171,7 +171,7 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf
     {
         internal Page(Document document, UglyToad.PdfPig.Content.Page pigPage, PdfPage sharpPage)
         {
-            Size = new Size(pigPage.Width, pigPage.Height);
+            Size = new Size(pigPage.MediaBox.Bounds.Width, pigPage.MediaBox.Bounds.Height);
             Content = new Content.Content(this, pigPage);
             SharpPage = sharpPage;
         }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser;
 using UglyToad.PdfPig;
 using UglyToad.PdfPig.Core;
@@ -29,6 +31,35 @@ namespace ConversionProc.Tests
 
             var file = Path.Combine(_folder, "input.pdf");
             File.WriteAllBytes(file, builder.Build());
+            return file;
+        }
+
+        /// <summary>
+        /// A one-page PDF with the given content stream and Helvetica as its font /F1.
+        /// </summary>
+        private string WritePdf(string content)
+        {
+            var objects = new[]
+            {
+                "<< /Type /Catalog /Pages 2 0 R >>", "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+                "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 5 0 R >> >> /Contents 4 0 R >>",
+                $"<< /Length {content.Length} >>\nstream\n{content}\nendstream", "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>"
+            };
+            var pdf = new StringBuilder("%PDF-1.4\n");
+            var offsets = new List<int>();
+            for (var i = 0; i < objects.Length; i++)
+            {
+                offsets.Add(pdf.Length);
+                pdf.Append($"{i + 1} 0 obj\n{objects[i]}\nendobj\n");
+            }
+
+            var xref = pdf.Length;
+            pdf.Append($"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n");
+            offsets.ForEach(offset => pdf.Append($"{offset:D10} 00000 n \n"));
+            pdf.Append($"trailer\n<< /Size {objects.Length + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+
+            var file = Path.Combine(_folder, "raw.pdf");
+            File.WriteAllText(file, pdf.ToString(), Encoding.ASCII);
             return file;
         }
 
@@ -64,6 +95,17 @@ namespace ConversionProc.Tests
             Assert.Empty(parsedFile.UserToken.KeyValuePairs);
             Assert.Equal(2, parsedFile.NumberOfPages);
             Assert.Equal(new[] { "First", "Last" }, PageTexts(parsedFile.Filename));
+        }
+
+        [Fact]
+        public void ParseDocument_TwoTokensInOneFragment_KeepTheTextBeforeThem()
+        {
+            var input = WritePdf("BT /F1 12 Tf 50 700 Td (Keep me) Tj 0 -20 Td ([[[Author:Jane Doe]]] [[[Ref:42]]]) Tj 0 -20 Td (Tail) Tj ET");
+
+            var parsedFile = new PdfParserFactory().BuildPdfParser("[", "]").ParseDocument(input);
+
+            Assert.Equal(new[] { "Author", "Ref" }, parsedFile.UserToken.KeyValuePairs.Keys);
+            Assert.Equal(new[] { "Keep meTail" }, PageTexts(parsedFile.Filename));
         }
     }
 }

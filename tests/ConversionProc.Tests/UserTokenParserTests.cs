@@ -64,18 +64,19 @@ namespace ConversionProc.Tests
         }
 
         [Fact]
-        public void DecrementIndexesOfTextElementAt_ShiftsLaterFragmentsAndDropsRemovedOnes()
+        public void DecrementIndexesOfTextElementAt_KeepsEarlierFragmentsDropsRemovedOnesAndShiftsLaterOnes()
         {
             var token = new ParsedToken("a", "b", new List<TokenAffectedFragmentIndex>
             {
                 new TokenAffectedFragmentIndex { TextElementIndex = 1, TextFragmentIndex = 0 },
+                new TokenAffectedFragmentIndex { TextElementIndex = 1, TextFragmentIndex = 1 },
                 new TokenAffectedFragmentIndex { TextElementIndex = 1, TextFragmentIndex = 3 },
                 new TokenAffectedFragmentIndex { TextElementIndex = 2, TextFragmentIndex = 0 }
             });
 
-            new[] { token }.DecrementIndexesOfTextElementAt(1, 2);
+            new[] { token }.DecrementIndexesOfTextElementAt(1, 1, 2);
 
-            Assert.Equal(new[] { (1, 1), (2, 0) }, token.AffectedFragmentIndexes.Select(i => (i.TextElementIndex, i.TextFragmentIndex)));
+            Assert.Equal(new[] { (1, 0), (1, 1), (2, 0) }, token.AffectedFragmentIndexes.Select(i => (i.TextElementIndex, i.TextFragmentIndex)));
         }
     }
 }

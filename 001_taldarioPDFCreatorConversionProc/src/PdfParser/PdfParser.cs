@@ -124,7 +124,7 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
                     textElement.Text.RemoveAt(affectedIndexes[0].TextFragmentIndex);
                 }
 
-                parsedTokens.DecrementIndexesOfTextElementAt(index, affectedIndexes.Count);
+                parsedTokens.DecrementIndexesOfTextElementAt(index, affectedIndexes[0].TextFragmentIndex, affectedIndexes.Count);
             }
         }
     }
@@ -186,7 +186,7 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
             return filename;
         }
 
-        public static void DecrementIndexesOfTextElementAt(this IEnumerable<ParsedToken> parsedTokens, int textElementIndex, int affectedIndexesLength)
+        public static void DecrementIndexesOfTextElementAt(this IEnumerable<ParsedToken> parsedTokens, int textElementIndex, int firstAffectedIndex, int affectedIndexesLength)
         {
             foreach (ParsedToken parsedToken in parsedTokens)
             {
@@ -196,9 +196,9 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
                     if (affectedFragmentIndex.TextElementIndex != textElementIndex)
                         continue;
 
-                    if (affectedFragmentIndex.TextFragmentIndex - affectedIndexesLength >= 0)
+                    if (affectedFragmentIndex.TextFragmentIndex - affectedIndexesLength >= firstAffectedIndex)
                         parsedToken.AffectedFragmentIndexes[i].TextFragmentIndex -= affectedIndexesLength;
-                    else
+                    else if (affectedFragmentIndex.TextFragmentIndex >= firstAffectedIndex)
                         parsedToken.AffectedFragmentIndexes.RemoveAt(i);
                 }
             }
