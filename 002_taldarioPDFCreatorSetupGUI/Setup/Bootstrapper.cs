@@ -162,13 +162,15 @@ namespace taldario.PDFCreator.Setup
                 case PDFCreatorProductId.PDFCreatorTerminalServer:
                     return new[]
                     {
-                        typeof(StartStep), typeof(CheckForRunningAppsStep), typeof(OfflineActivationStep), typeof(ServiceConfigStepTerminalServer),
+                        typeof(StartStep), typeof(CheckForRunningAppsStep), typeof(TrialExpiredStep), typeof(OfflineActivationStep),
+                        typeof(ServiceConfigStepTerminalServer),
                         typeof(ProgressStep), typeof(FinalStep)
                     };
                 case PDFCreatorProductId.PDFCreatorServer:
                     return new[]
                     {
-                        typeof(StartStep), typeof(CheckForRunningAppsStep), typeof(OfflineActivationStep), typeof(ServiceConfigStepServer),
+                        typeof(StartStep), typeof(CheckForRunningAppsStep), typeof(TrialExpiredStep), typeof(OfflineActivationStep),
+                        typeof(ServiceConfigStepServer),
                         typeof(ProgressStep), typeof(FinalStep)
                     };
                 default:

@@ -29,7 +29,7 @@ namespace taldario.PDFCreator.Setup.GUI
 
         /// <summary>
         /// Must run before Run. It fixes the start time used for Duration and reads the installed
-        /// PDF Architect version that the metric builder dereferences.
+        /// PDF Architect version that the metric builder reports.
         /// </summary>
         public void InitializeInstallCheckData()
         {

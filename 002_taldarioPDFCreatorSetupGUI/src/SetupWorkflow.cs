@@ -18,11 +18,14 @@ namespace taldario.PDFCreator.Setup.GUI
         private readonly ILoggingHelper _loggingHelper;
         private readonly ISetupRunner _setupRunner;
         private readonly IPDFCreatorRegistryHelper _registryHelper;
+        private readonly ISetupStatusProvider _setupStatusProvider;
 
         public SetupWorkflow(IEnumerable<ILaunchCondition> launchConditions, ISetupRunner setupRunner, IUserInputHelper userInputHelper,
             IGuiInstallCheckRunner guiInstallCheckRunner, ICommandLineHelper commandLineHelper, IMainWindowLauncher mainWindowLauncher,
-            IVerySilentInstaller verySilentInstaller, ILoggingHelper loggingHelper, IPDFCreatorRegistryHelper registryHelper)
+            IVerySilentInstaller verySilentInstaller, ILoggingHelper loggingHelper, IPDFCreatorRegistryHelper registryHelper,
+            ISetupStatusProvider setupStatusProvider)
         {
+            _setupStatusProvider = setupStatusProvider;
             _launchConditions = launchConditions;
             _setupRunner = setupRunner;
             _userInputHelper = userInputHelper;
@@ -74,6 +77,7 @@ namespace taldario.PDFCreator.Setup.GUI
                     // Blocks until the install finishes. GetResult rethrows the original exception
                     // rather than an AggregateException.
                     exitReason = _verySilentInstaller.Run(userInput).GetAwaiter().GetResult();
+                    _setupStatusProvider.Status.ExitReason = exitReason;
                 }
             }
 

@@ -40,8 +40,8 @@ public class UserInputHelper : IUserInputHelper
     {
         var userInput = new UserInput();
         // A SetupLanguage value stored under the machine key takes priority. The UI culture's
-        // two-letter code is used only when this lookup yields null.
-        var langCode = _registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\taldario\\PDFCreator", "SetupLanguage", "");
+        // two-letter code is used when there is no such key or value.
+        var langCode = _registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\taldario\\PDFCreator", "SetupLanguage", null);
         if (langCode is not null)
             userInput.LanguageIso2LetterCode = langCode.ToString();
         else

@@ -2,6 +2,7 @@
 // answer them, the blocking invoker and the request that a window answers with an overlay.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows;
@@ -119,10 +120,14 @@ namespace taldario.Obsidian.Trigger
         Task<T> RaiseAsync<T>(T interaction) where T : class, IInteraction;
     }
 
-    /// <summary>Raises each interaction as an overlay that a window shows until the user has answered.</summary>
+    /// <summary>
+    /// Raises each interaction as an overlay that a window shows until the user has answered. An
+    /// interaction raised while another waits is shown over it; once answered, the other returns.
+    /// </summary>
     public class InteractionRequest : IInteractionRequest
     {
         private readonly InteractionViewRegistry _registry;
+        private readonly List<FrameworkElement> _waitingViews = new List<FrameworkElement>();
 
         public InteractionRequest(InteractionViewRegistry registry)
         {
@@ -135,9 +140,11 @@ namespace taldario.Obsidian.Trigger
         public async Task<T> RaiseAsync<T>(T interaction) where T : class, IInteraction
         {
             var view = _registry.Show(interaction, out _, out var answered);
+            _waitingViews.Add(view);
             OverlayChanged?.Invoke(view);
             await answered;
-            OverlayChanged?.Invoke(null);
+            _waitingViews.Remove(view);
+            OverlayChanged?.Invoke(_waitingViews.LastOrDefault());
             return interaction;
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Moq;
@@ -136,6 +137,17 @@ namespace Setup.Tests
             Assert.Contains("INTERNALLICENSESERVERURL=\"http://127.0.0.1:1/licence\"", setup.InstallerLog);
             Assert.Contains("ADDLOCAL=\"MAINPROGRAM,PDFTOOLS,PRINTERHELPER,CheckInstall,GroupPolicyFiles,LICENSE_CHECK,LICENSE_MANAGEMENT_SERVICE,DESKTOP_SHORTCUT\"", setup.InstallerLog);
             Assert.Equal(SetupMode.Silent, setup.Metrics[1].SetupMode);
+        }
+
+        [Fact]
+        public void DefaultLanguage_IsTheUiCultureWhereTheProductKeyHoldsNoSetupLanguage()
+        {
+            using var setup = new SetupRun(PDFCreatorProductId.PDFCreatorFree);
+            setup.Registry.SetValue(WindowsInformation.RegkeyHklmPDFCreator, "InternalLicenseServerUrl", "");
+
+            var userInput = setup.Container.GetInstance<IUserInputHelper>().GenerateDefaultUserInput();
+
+            Assert.Equal(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName, userInput.LanguageIso2LetterCode);
         }
 
         [Fact]

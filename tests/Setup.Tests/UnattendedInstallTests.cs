@@ -20,6 +20,7 @@ namespace Setup.Tests
             var exitReason = setup.Run("/VerySilent", "/Dir=" + setup.Folder, "/LicenseKey=ABCDE-FGHIJ-KLMNO-PQRST-UVWXY-Z0123");
 
             Assert.Equal(ExitReason.ExitBecauseLicenseCheckFailed, exitReason);
+            Assert.Equal(ExitReason.ExitBecauseLicenseCheckFailed, setup.Metrics[1].ExitReason);
             Assert.Equal("", setup.InstallerLog);
             Assert.DoesNotContain(setup.Registry.Values.Keys, k => k.EndsWith("|Campaign"));
         }
@@ -49,6 +50,7 @@ namespace Setup.Tests
             using var setup = new SetupRun(PDFCreatorProductId.PDFCreatorFree);
 
             Assert.Equal(ExitReason.ExitBecauseUserCouldNotWriteToInstallDir, setup.Run("/VerySilent", "/Dir=/proc/PDFCreator"));
+            Assert.Equal(ExitReason.ExitBecauseUserCouldNotWriteToInstallDir, setup.Metrics[1].ExitReason);
             Assert.Equal("", setup.InstallerLog);
         }
 
@@ -61,6 +63,7 @@ namespace Setup.Tests
             var exitReason = setup.Run("/VerySilent", "/Dir=" + setup.Folder, @"/ServiceUsername=DOMAIN\svc", "/ServicePassword=secret");
 
             Assert.Equal(ExitReason.ExitBecauseServiceLogonCheckFailed, exitReason);
+            Assert.Equal(ExitReason.ExitBecauseServiceLogonCheckFailed, setup.Metrics[1].ExitReason);
             setup.Logon.Verify(l => l.CanLogon(@"DOMAIN\svc", "secret"));
         }
 

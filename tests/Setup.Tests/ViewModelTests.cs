@@ -253,7 +253,7 @@ namespace Setup.Tests
         {
             var folder = Directory.CreateTempSubdirectory().FullName;
             var free = new StartViewModel(new FreeEditionProperties(), new InstallDirectoryHelper(new FreeEditionProperties()), _request.Object,
-                LicenseCheck(new EmptyLicenseCheckerBuilder()));
+                LicenseCheck(new EmptyLicenseCheckerBuilder()), new Mock<IPdfArchitectHelper>().Object);
             var input = new UserInput { InstallDirectory = folder, LicenseKey = "ignored" };
             var step = free.ExecuteWorkflowStep(input);
             await free.InstallCommand.ExecuteAsync(null);
@@ -262,7 +262,7 @@ namespace Setup.Tests
 
             var licensed = LicenseCheck(new LicenseCheckerBuilder());
             var professional = new StartViewModel(new ProfessionalEditionProperties(), new InstallDirectoryHelper(new ProfessionalEditionProperties()),
-                _request.Object, licensed);
+                _request.Object, licensed, new Mock<IPdfArchitectHelper>().Object);
             input = new UserInput { InstallDirectory = folder, LicenseKey = "ABCDE-FGHIJ-KLMNO-PQRST-UVWXY-Z0123" };
             step = professional.ExecuteWorkflowStep(input);
             Answer(MessageResponse.OK, MessageResponse.No);
@@ -305,6 +305,10 @@ namespace Setup.Tests
             Assert.Equal((ExitStatus.ExitWithError, ExitReason.CriticalError), (_status.Status.ExitStatus, _status.Status.ExitReason));
             Assert.False(_status.Status.InstalledSuccessfully());
             Assert.False(final.StartCommand.CanExecute(null));
+            var refreshed = false;
+            final.StartCommand.CanExecuteChanged += (_, _) => refreshed = true;
+            final.ExecuteWorkflowStep(new UserInput());
+            Assert.True(refreshed);
         }
     }
 }

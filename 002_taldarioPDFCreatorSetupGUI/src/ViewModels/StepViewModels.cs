@@ -30,11 +30,13 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         private readonly IInstallDirectoryHelper _installDirectoryHelper;
         private readonly IInteractionRequest _interactionRequest;
         private readonly InteractiveLicenseCheck _licenseCheck;
+        private readonly IPdfArchitectHelper _pdfArchitectHelper;
 
         public StartViewModel(IEditionProperties editionProperties, IInstallDirectoryHelper installDirectoryHelper,
-            IInteractionRequest interactionRequest, InteractiveLicenseCheck licenseCheck)
+            IInteractionRequest interactionRequest, InteractiveLicenseCheck licenseCheck, IPdfArchitectHelper pdfArchitectHelper)
         {
             EditionProperties = editionProperties;
+            _pdfArchitectHelper = pdfArchitectHelper;
             _installDirectoryHelper = installDirectoryHelper;
             _interactionRequest = interactionRequest;
             _licenseCheck = licenseCheck;
@@ -43,6 +45,12 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public IEditionProperties EditionProperties { get; }
         public bool IsLicensed => _licenseCheck.IsLicensed;
+
+        /// <summary>
+        /// As UserInputHelper.ApplyRestrictions: offered by the edition and not installed in its latest version.
+        /// </summary>
+        public bool OfferPdfArchitect
+            => EditionProperties.OfferPdfArchitect != PdfArchitectOfferOptions.None && !_pdfArchitectHelper.IsLatestVersionIsInstalled();
         public ExclusiveAsyncCommand InstallCommand { get; }
         public UserInput Input => UserInput;
 
@@ -318,8 +326,17 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public ICommand KnowledgeBaseCommand { get; }
         public ICommand CommunitySupportCommand { get; }
         public ICommand PrioritySupportCommand { get; }
-        public ICommand StartCommand { get; }
+        public DelegateCommand StartCommand { get; }
         public virtual bool ShowPrioritySupport => true;
+
+        /// <summary>
+        /// The view reads the start button's state when it binds; the install's outcome is known only now.
+        /// </summary>
+        protected override Task OnStepStarted()
+        {
+            StartCommand.RaiseCanExecuteChanged();
+            return Task.CompletedTask;
+        }
 
         private static ICommand OpenUrl(ICommand urlOpenCommand, string url) => new DelegateCommand(_ => urlOpenCommand.Execute(url));
 
