@@ -7,23 +7,15 @@ namespace taldario.Banners
     public interface IBannerManager
     {
         Task LoadBanners();
-
-        /// <summary>Whether a banner is loaded for the slot.</summary>
-        bool HasBanner(string slot);
     }
 
     public class BannerManager : IBannerManager
     {
         public BannerManager(string language)
         {
-            Language = language;
         }
 
-        public string Language { get; }
-
         public Task LoadBanners() => Task.CompletedTask;
-
-        public bool HasBanner(string slot) => false;
     }
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for the taldario.LicenseValidator library (not served). The key syntax check and
-// RemoveDashes are real; the licence-server client refuses every activation, and nothing here
+// RemoveDashes are real; the license-server client refuses every activation, and nothing here
 // makes or accepts a key.
 using System;
 using System.Linq;
@@ -11,7 +11,6 @@ namespace taldario.LicenseValidator.Interface.Data
 {
     public class Activation
     {
-        public string Key { get; set; } = "";
         public string Campaign { get; set; } = "";
         public DateTime ActivatedTill { get; set; }
 
@@ -26,14 +25,12 @@ namespace taldario.LicenseValidator.Interface.Data
 
     public class LicenseError
     {
-        public LicenseError(LicenseErrorCode code, string message)
+        public LicenseError(LicenseErrorCode code)
         {
             Code = code;
-            Message = message;
         }
 
         public LicenseErrorCode Code { get; }
-        public string Message { get; }
     }
 }
 
@@ -92,23 +89,16 @@ namespace taldario.LicenseValidator.Interface
     {
         Option<Activation, LicenseError> ActivateWithoutSaving(string licenseKey);
 
-        /// <summary>Checks the activation text that the licence server issued for the key elsewhere.</summary>
+        /// <summary>Checks the activation text that the license server issued for the key elsewhere.</summary>
         Option<Activation, LicenseError> ActivateOfflineWithoutSaving(string licenseKey, string activationText);
         void SaveActivation(Activation activation);
     }
 
-    /// <summary>Stand-in for the licence-server client: the server refuses every activation.</summary>
+    /// <summary>Stand-in for the license-server client: the server refuses every activation.</summary>
     public class LicenseServerStandInChecker : ILicenseChecker
     {
-        public LicenseServerStandInChecker(string licenseServerUrl)
-        {
-            LicenseServerUrl = licenseServerUrl;
-        }
-
-        public string LicenseServerUrl { get; }
-
         public Option<Activation, LicenseError> ActivateWithoutSaving(string licenseKey)
-            => Option.None<Activation, LicenseError>(new LicenseError(LicenseErrorCode.ServerRefused, "The licence server refused the activation."));
+            => Option.None<Activation, LicenseError>(new LicenseError(LicenseErrorCode.ServerRefused));
 
         public Option<Activation, LicenseError> ActivateOfflineWithoutSaving(string licenseKey, string activationText)
             => ActivateWithoutSaving(licenseKey);

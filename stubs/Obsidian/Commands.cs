@@ -55,19 +55,13 @@ namespace taldario.Obsidian
     public class AsyncCommand : AsyncCommandBase
     {
         private readonly Func<object, Task> _execute;
-        private readonly Predicate<object> _canExecute;
 
-        public AsyncCommand(Func<object, Task> execute) : this(execute, _ => true)
-        {
-        }
-
-        public AsyncCommand(Func<object, Task> execute, Predicate<object> canExecute)
+        public AsyncCommand(Func<object, Task> execute)
         {
             _execute = execute;
-            _canExecute = canExecute;
         }
 
-        public override bool CanExecute(object parameter) => _canExecute(parameter);
+        public override bool CanExecute(object parameter) => true;
 
         public override Task ExecuteAsync(object parameter) => _execute(parameter);
     }

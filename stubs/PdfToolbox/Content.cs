@@ -26,9 +26,7 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
 {
     public enum UngroupingSelection
     {
-        None,
-        SafelyUngroupable,
-        All
+        SafelyUngroupable
     }
 
     public class Content
@@ -234,10 +232,7 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
             Text = string.Concat(letters.Select(letter => letter.Value));
             FontSize = letters.Select(letter => letter.PointSize).DefaultIfEmpty().Max();
             Font = new Font(letters);
-            BoundingBox = letters.Count == 0
-                ? new Rectangle()
-                : new Rectangle(letters.Min(l => l.StartBaseLine.X), letters.Min(l => l.StartBaseLine.Y),
-                    letters.Max(l => l.EndBaseLine.X), letters.Max(l => l.BoundingBox.Top));
+            BoundingBox = new Rectangle(letters.Min(l => l.StartBaseLine.X), letters.Min(l => l.StartBaseLine.Y));
         }
 
         internal IGraphicsStateOperation Operation { get; }

@@ -87,10 +87,8 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf
             var data = new MemoryStream();
             stream.CopyTo(data);
             var bytes = data.ToArray();
-            var pig = PigDocument.Open(bytes, new UglyToad.PdfPig.ParsingOptions { Password = password });
-            var sharp = password == null
-                ? PdfReader.Open(new MemoryStream(bytes), PdfDocumentOpenMode.Import)
-                : PdfReader.Open(new MemoryStream(bytes), password, PdfDocumentOpenMode.Import);
+            var pig = PigDocument.Open(bytes);
+            var sharp = PdfReader.Open(new MemoryStream(bytes), PdfDocumentOpenMode.Import);
             var document = new Document(sharp, pig, null);
             for (var i = 0; i < sharp.PageCount; i++)
                 document.Pages.Items.Add(new Page(document, pig.GetPage(i + 1), sharp.Pages[i]));

@@ -27,18 +27,14 @@ namespace PdfTools.FourHeights.PdfToolbox.Geometry.Real
 
     public struct Rectangle
     {
-        public Rectangle(double left, double bottom, double right, double top)
+        public Rectangle(double left, double bottom)
         {
             Left = left;
             Bottom = bottom;
-            Right = right;
-            Top = top;
         }
 
         public double Left { get; }
         public double Bottom { get; }
-        public double Right { get; }
-        public double Top { get; }
     }
 
     public struct Quadrilateral

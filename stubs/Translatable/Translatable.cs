@@ -13,10 +13,7 @@ namespace Translatable
     {
         public ContextAttribute(string context)
         {
-            Context = context;
         }
-
-        public string Context { get; }
     }
 
     [AttributeUsage(AttributeTargets.Property)]
@@ -24,10 +21,7 @@ namespace Translatable
     {
         public TranslatorCommentAttribute(string comment)
         {
-            Comment = comment;
         }
-
-        public string Comment { get; }
     }
 
     public interface ITranslationFactory

@@ -18,7 +18,7 @@ namespace ConversionProc.Tests
             {
                 Content = c,
                 TextFragmentIndex = lineIndex,
-                CharacterPosition = new AffineTransform(1, 0, 0, 1, 0, 0).TransformRectangle(new Rectangle(10 + i, 500 - 20 * lineIndex, 11 + i, 510 - 20 * lineIndex)),
+                CharacterPosition = new AffineTransform(1, 0, 0, 1, 0, 0).TransformRectangle(new Rectangle(10 + i, 500 - 20 * lineIndex)),
                 FragmentLineHeight = 12
             }));
             return new ParserStateContentElement { IsTextElement = true, Content = characters.ToList() };

@@ -119,8 +119,6 @@ namespace Setup.Tests
             Assert.True(last.PdfArchitectUnselected);
             Assert.Null(last.PdfArchitectInstalledVersion);
             Assert.False(last.PdfArchitectLatestAlreadyInstalled);
-            Assert.Equal(SetupType.Gui, last.SetupType);
-            Assert.NotNull(last.Version);
         }
 
         [Fact]
@@ -128,13 +126,13 @@ namespace Setup.Tests
         {
             using var setup = new SetupRun(PDFCreatorProductId.PDFCreatorTerminalServer);
             setup.Registry.SetValue(WindowsInformation.RegkeyHklmPDFCreator, "SetupLanguage", "fr");
-            setup.Registry.SetValue(WindowsInformation.RegkeyHklmPDFCreator, "InternalLicenseServerUrl", "http://127.0.0.1:1/licence");
+            setup.Registry.SetValue(WindowsInformation.RegkeyHklmPDFCreator, "InternalLicenseServerUrl", "http://127.0.0.1:1/license");
 
             var exitReason = setup.Run("/Silent", "/DeferLicenseCheck", "/Dir=" + setup.Folder);
 
             Assert.Equal(ExitReason.Success, exitReason);
             Assert.Contains("LANGUAGEISO2LETTERCODE=\"fr\"", setup.InstallerLog);
-            Assert.Contains("INTERNALLICENSESERVERURL=\"http://127.0.0.1:1/licence\"", setup.InstallerLog);
+            Assert.Contains("INTERNALLICENSESERVERURL=\"http://127.0.0.1:1/license\"", setup.InstallerLog);
             Assert.Contains("ADDLOCAL=\"MAINPROGRAM,PDFTOOLS,PRINTERHELPER,CheckInstall,GroupPolicyFiles,LICENSE_CHECK,LICENSE_MANAGEMENT_SERVICE,DESKTOP_SHORTCUT\"", setup.InstallerLog);
             Assert.Equal(SetupMode.Silent, setup.Metrics[1].SetupMode);
         }

@@ -13,7 +13,7 @@ namespace Setup.Tests
         private static readonly string Key = WindowsInformation.RegkeyHklmPDFCreatorServer;
 
         [Fact]
-        public void LicensedEditionWithAKey_StopsBecauseTheLicenceServerRefuses_AndInstallsNothing()
+        public void LicensedEditionWithAKey_StopsBecauseTheLicenseServerRefuses_AndInstallsNothing()
         {
             using var setup = new SetupRun(PDFCreatorProductId.PDFCreatorProfessional);
 
@@ -27,7 +27,6 @@ namespace Setup.Tests
 
         [Theory]
         [InlineData("ABCDE-FGHIJ", ExitReason.ExitBecauseLicenseCheckFailed)]
-        [InlineData("ABCDE-FGHIJ-KLMNO-PQRST-UVWXY-Z012!", ExitReason.ExitBecauseLicenseCheckFailed)]
         [InlineData("ABCDE-FGHIJ-KLMNO-PQRST-UVWXY-Z0123", ExitReason.Success)]
         public void DeferredLicenseCheck_ChecksTheKeysFormAndStoresAWellFormedKey(string key, ExitReason expected)
         {

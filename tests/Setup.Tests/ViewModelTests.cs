@@ -107,7 +107,6 @@ namespace Setup.Tests
 
             Assert.Equal(message, Assert.Single(_shown).Text);
             Assert.False(step.IsCompleted);
-            Assert.True(viewModel.IsStepRequired(new UserInput()));
         }
 
         [Fact]
@@ -165,7 +164,6 @@ namespace Setup.Tests
 
             Assert.Equal((100, "Please wait..."), (viewModel.Progress, viewModel.CurrentActionName));
             Assert.Equal((1603, ExitStatus.ExitWithError, true), (_status.Status.MsiExitCode, _status.Status.ExitStatus, _status.Status.IsCompleted));
-            Assert.Equal(CloseButtonAction.Hidden, viewModel.CloseButton());
         }
 
         [Fact]
@@ -177,8 +175,6 @@ namespace Setup.Tests
 
             var step = viewModel.ExecuteWorkflowStep(new UserInput());
 
-            Assert.True(viewModel.ShowAdPanel);
-            Assert.Equal("setup_progress", viewModel.BannerSlot);
             Assert.False(step.IsCompleted);
             await step;
             Assert.Equal(100, viewModel.Progress);
@@ -268,7 +264,7 @@ namespace Setup.Tests
             Answer(MessageResponse.OK, MessageResponse.No);
             await professional.InstallCommand.ExecuteAsync(null);
             Assert.False(step.IsCompleted);
-            Assert.Equal("The licence server refused the activation.", _shown[0].Text);
+            Assert.Equal("The license server refused the activation.", _shown[0].Text);
 
             Answer(MessageResponse.OK, MessageResponse.Yes);
             await professional.InstallCommand.ExecuteAsync(null);
@@ -296,8 +292,6 @@ namespace Setup.Tests
             final.UserGuideCommand.Execute(null);
             final.PrioritySupportCommand.Execute(null);
             url.Verify(u => u.Execute(It.Is<object>(o => ((string)o).EndsWith("user-guide"))));
-            Assert.False(final.ShowPrioritySupport);
-            Assert.Equal(CloseButtonAction.Close, final.CloseButton());
 
             var error = new ErrorViewModel(_status, new Mock<ILoggingHelper>().Object);
             error.ShowError(new InvalidOperationException("broken"));

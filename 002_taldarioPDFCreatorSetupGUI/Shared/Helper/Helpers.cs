@@ -168,10 +168,10 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
     public class LicenseCheckerBuilder : ILicenseCheckerBuilder
     {
         public ILicenseChecker GetLicenseChecker(ProxySettings proxySettings, string internalLicenseServerUrl)
-            => new LicenseServerStandInChecker(internalLicenseServerUrl);
+            => new LicenseServerStandInChecker();
     }
 
-    /// <summary>Registered for the free edition, which has no licence check.</summary>
+    /// <summary>Registered for the free edition, which has no license check.</summary>
     public class EmptyLicenseCheckerBuilder : ILicenseCheckerBuilder
     {
         public ILicenseChecker GetLicenseChecker(ProxySettings proxySettings, string internalLicenseServerUrl) => null;

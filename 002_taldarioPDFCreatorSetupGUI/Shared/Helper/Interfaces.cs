@@ -10,9 +10,7 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
     public interface ICurrentVersionHelper
     {
         Version GetApplicationVersion();
-        string FormatWithTwoDigits();
         string FormatWithThreeDigits();
-        string FormatWithBuildNumber();
     }
 
     public interface IAssemblyHelper
@@ -23,8 +21,6 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
     public interface IRuntimeFileLocationProvider
     {
         string MsiFilePath { get; }
-        string LicenseMarkdownFile { get; }
-        string PrinterHelperPath { get; }
     }
 
     public interface IArchitectureHelper

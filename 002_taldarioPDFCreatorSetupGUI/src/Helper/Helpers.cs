@@ -61,8 +61,8 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         /// <summary>A name given as DOMAIN\user or user@domain; a plain name logs on at this machine.</summary>
         public bool CanLogon(string fullUserName, string password)
         {
-            var parts = (fullUserName ?? "").Split('\\');
-            var domain = parts.Length == 2 ? parts[0] : fullUserName?.Contains('@') == true ? null : ".";
+            var parts = fullUserName.Split('\\');
+            var domain = parts.Length == 2 ? parts[0] : fullUserName.Contains('@') ? null : ".";
             var user = parts[parts.Length - 1];
             if (LogonUser(user, domain, password, LogonTypeService, LogonProviderDefault, out var token))
             {

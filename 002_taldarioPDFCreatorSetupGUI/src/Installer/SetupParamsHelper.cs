@@ -38,7 +38,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
                 [SessionPropertyName.Edition] = _editionProperties.EditionName,
                 [SessionPropertyName.PdfCreatorProductId] = ((int)_editionProperties.InstallCheckProductID).ToString(),
                 [SessionPropertyName.Campaign] = _editionProperties.Campaign,
-                ["ADDLOCAL"] = string.Join(",", Features(userInput).Select(feature => feature.Id).Distinct())
+                ["ADDLOCAL"] = string.Join(",", Features(userInput).Select(feature => feature.Id))
             };
 
             return string.Join(" ", properties.Where(property => !string.IsNullOrEmpty(property.Value))

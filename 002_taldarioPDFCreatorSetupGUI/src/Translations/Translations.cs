@@ -24,6 +24,22 @@ namespace taldario.PDFCreator.Setup.GUI.Translations
             => string.Format(ArchitectureNotSupportedFormat, architecture);
     }
 
+    public class StartViewTranslation : ITranslatable
+    {
+        public string ActivateOffline { get; private set; } = "Would you like to activate the license offline?";
+        private string CannotWriteToFormat { get; set; } = "The setup cannot write to {0}.";
+
+        public string CannotWriteTo(string directory) => string.Format(CannotWriteToFormat, directory);
+    }
+
+    public class CheckForRunningAppsTranslation : ITranslatable
+    {
+        private string PleaseCloseProgramsFormat { get; set; } = "Please close these programs to continue:\n{0}";
+
+        public string PleaseClosePrograms(IEnumerable<string> programNames)
+            => string.Format(PleaseCloseProgramsFormat, string.Join("\n", programNames));
+    }
+
     public class MainWindowTranslation : ITranslatable
     {
         public string CloseAndCancel { get; private set; } = "Do you really want to cancel the setup?";

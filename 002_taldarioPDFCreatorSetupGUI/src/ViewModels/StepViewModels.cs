@@ -12,6 +12,7 @@ using taldario.PDFCreator.Setup.GUI.Commands;
 using taldario.PDFCreator.Setup.GUI.Helper;
 using taldario.PDFCreator.Setup.GUI.Installer;
 using taldario.PDFCreator.Setup.GUI.Interactions;
+using taldario.PDFCreator.Setup.GUI.Translations;
 using taldario.PDFCreator.Setup.GUI.Workflow;
 using taldario.PDFCreator.Setup.Shared;
 using taldario.PDFCreator.Setup.Shared.Helper;
@@ -24,7 +25,7 @@ using taldario.LicenseValidator.Interface.Tools;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>Install folder, components and desktop shortcut; for licensed editions the licence key.</summary>
+    /// <summary>Install folder, components and desktop shortcut; for licensed editions the license key.</summary>
     public class StartViewModel : WorkflowViewModelBase, IStartViewModel
     {
         private readonly IInstallDirectoryHelper _installDirectoryHelper;
@@ -66,7 +67,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             var directory = _installDirectoryHelper.EnsurePDFCreatorFolder(UserInput.InstallDirectory);
             if (!_installDirectoryHelper.CheckAccess(directory))
             {
-                await _interactionRequest.RaiseAsync(new MessageInteraction("The setup cannot write to " + directory + ".", MessageOptions.OK, MessageIcon.Error));
+                await _interactionRequest.RaiseAsync(new MessageInteraction(new StartViewTranslation().CannotWriteTo(directory), MessageOptions.OK, MessageIcon.Error));
                 return;
             }
 
@@ -74,7 +75,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             if (IsLicensed && !string.IsNullOrWhiteSpace(UserInput.LicenseKey) && !await _licenseCheck.Check(UserInput))
             {
                 var offline = await _interactionRequest.RaiseAsync(new MessageInteraction(
-                    "Would you like to activate the licence offline?", MessageOptions.YesNo, MessageIcon.Question));
+                    new StartViewTranslation().ActivateOffline, MessageOptions.YesNo, MessageIcon.Question));
                 if (offline.Response != MessageResponse.Yes)
                     return;
                 UserInput.UsesOfflineActivation = true;
@@ -84,7 +85,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         }
     }
 
-    /// <summary>Checks a licence key as the unattended install does and shows why it failed.</summary>
+    /// <summary>Checks a license key as the unattended install does and shows why it failed.</summary>
     public class InteractiveLicenseCheck
     {
         private readonly ILicenseCheckerBuilder _licenseCheckerBuilder;
@@ -114,7 +115,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             return await Activate(userInput, checker => checker.ActivateWithoutSaving(userInput.LicenseKey));
         }
 
-        /// <summary>Checks the activation text that the licence server issued for the key elsewhere.</summary>
+        /// <summary>Checks the activation text that the license server issued for the key elsewhere.</summary>
         public Task<bool> CheckOffline(UserInput userInput, string activationText)
             => Activate(userInput, checker => checker.ActivateOfflineWithoutSaving(userInput.LicenseKey, activationText));
 
@@ -154,7 +155,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public static List<string> RunningPrograms()
         {
-            return MutexNames.KnownProgramMutex.Where(name => name.IsHeld()).Select(name => name.DisplayName).Distinct().ToList();
+            return MutexNames.KnownProgramMutex.Where(name => name.IsHeld()).Select(name => name.DisplayName).ToList();
         }
 
         public override bool IsStepRequired(UserInput userInput) => RunningPrograms().Any();
@@ -165,7 +166,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             while ((running = RunningPrograms()).Any())
             {
                 var interaction = await _interactionRequest.RaiseAsync(new MessageInteraction(
-                    "Please close these programs to continue:\n" + string.Join("\n", running), MessageOptions.RetryCancel, MessageIcon.Warning));
+                    new CheckForRunningAppsTranslation().PleaseClosePrograms(running), MessageOptions.RetryCancel, MessageIcon.Warning));
                 if (interaction.Response != MessageResponse.Retry)
                 {
                     _setupStatusProvider.Status.ExitStatus = ExitStatus.Cancelled;
@@ -230,7 +231,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         }
     }
 
-    /// <summary>The activation text for the licence key is checked by the licence checker, which must accept it.</summary>
+    /// <summary>The activation text for the license key is checked by the license checker, which must accept it.</summary>
     public class OfflineActivationViewModel : WorkflowViewModelBase
     {
         private readonly InteractiveLicenseCheck _licenseCheck;
@@ -260,7 +261,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         }
     }
 
-    /// <summary>A licensed edition without a licence key: the trial has ended and a key must be entered.</summary>
+    /// <summary>A licensed edition without a license key: the trial has ended and a key must be entered.</summary>
     public class TrialExpiredViewModel : WorkflowViewModelBase
     {
         private readonly InteractiveLicenseCheck _licenseCheck;
@@ -296,7 +297,6 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         }
 
         public TimeSpan MinimumDisplayTime { get; set; } = TimeSpan.FromSeconds(8);
-        public string BannerSlot => BannerSlots.ProgressSlot;
         public override bool ShowAdPanel => true;
         public override Task MinimumDisplayTimeTask => _minimumDisplayTimeTask;
 

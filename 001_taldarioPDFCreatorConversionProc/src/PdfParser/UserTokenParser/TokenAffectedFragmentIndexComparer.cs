@@ -6,9 +6,6 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
     {
         public bool Equals(TokenAffectedFragmentIndex x, TokenAffectedFragmentIndex y)
         {
-            if (x == null || y == null)
-                return x == y;
-
             return x.TextElementIndex == y.TextElementIndex && x.TextFragmentIndex == y.TextFragmentIndex;
         }
 
