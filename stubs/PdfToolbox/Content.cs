@@ -3,32 +3,20 @@
 // shows letters; every other operation is an element of its own. Operations and letters come from
 // PdfPig, the forms' operations from PDFsharp.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
-using PdfTools.FourHeights.PdfToolbox.Geometry.Real;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Content;
 using PdfSharp.Pdf.Content.Objects;
 using UglyToad.PdfPig.Graphics.Operations;
-using UglyToad.PdfPig.Graphics.Operations.General;
 using UglyToad.PdfPig.Graphics.Operations.SpecialGraphicsState;
 using UglyToad.PdfPig.Graphics.Operations.TextObjects;
-using UglyToad.PdfPig.Graphics.Operations.TextShowing;
 using UglyToad.PdfPig.Graphics.Operations.TextState;
-using PigLetter = UglyToad.PdfPig.Content.Letter;
 using PigPage = UglyToad.PdfPig.Content.Page;
 
 namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
 {
-    public enum UngroupingSelection
-    {
-        SafelyUngroupable
-    }
-
     public class Content
     {
         private readonly PigPage _pigPage;
@@ -129,202 +117,6 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
                     element.Write(stream);
                 return stream.ToArray();
             }
-        }
-    }
-
-    public class ContentElement
-    {
-        internal ContentElement(Content source, IEnumerable<IGraphicsStateOperation> operations)
-        {
-            Source = source;
-            Operations = operations.ToList();
-        }
-
-        internal Content Source { get; }
-        internal List<IGraphicsStateOperation> Operations { get; }
-
-        public static ContentElement Copy(Document document, ContentElement element)
-        {
-            return element is TextElement text
-                ? new TextElement(element.Source, element.Operations, new Text(text.Text.Fragments))
-                : new ContentElement(element.Source, element.Operations);
-        }
-
-        internal virtual void Write(Stream stream)
-        {
-            foreach (var operation in Operations)
-                operation.Write(stream);
-        }
-    }
-
-    public class TextElement : ContentElement
-    {
-        internal TextElement(Content source, IEnumerable<IGraphicsStateOperation> operations, Text text)
-            : base(source, operations)
-        {
-            Text = text;
-        }
-
-        public Text Text { get; }
-
-        /// <summary>A removed fragment is replaced by a move of the text position by its advance.</summary>
-        internal override void Write(Stream stream)
-        {
-            foreach (var operation in Operations)
-            {
-                var fragment = Text.Removed.FirstOrDefault(removed => removed.Operation == operation);
-                if (fragment == null)
-                    operation.Write(stream);
-                else
-                    fragment.WriteAdvance(stream);
-            }
-        }
-    }
-
-    /// <summary>A form; this stand-in does not ungroup, so no page holds one.</summary>
-    public class GroupElement : ContentElement
-    {
-        private GroupElement(Content source) : base(source, Enumerable.Empty<IGraphicsStateOperation>())
-        {
-        }
-
-        public Group Group { get; } = new Group();
-
-        public static GroupElement CopyWithoutContent(Document document, GroupElement element)
-        {
-            return new GroupElement(element.Source);
-        }
-    }
-
-    public class Group
-    {
-        public Content Content { get; } = new Content(null, null);
-    }
-
-    public class Text
-    {
-        internal Text(IEnumerable<TextFragment> fragments)
-        {
-            Fragments = fragments.ToList();
-        }
-
-        internal List<TextFragment> Fragments { get; }
-        internal List<TextFragment> Removed { get; } = new List<TextFragment>();
-
-        public int Count => Fragments.Count;
-        public TextFragment this[int index] => Fragments[index];
-
-        public void RemoveAt(int index)
-        {
-            Removed.Add(Fragments[index]);
-            Fragments.RemoveAt(index);
-        }
-    }
-
-    public class TextFragment
-    {
-        private readonly List<PigLetter> _letters;
-
-        internal TextFragment(IGraphicsStateOperation operation, List<PigLetter> letters)
-        {
-            Operation = operation;
-            _letters = letters;
-            Text = string.Concat(letters.Select(letter => letter.Value));
-            FontSize = letters.Select(letter => letter.PointSize).DefaultIfEmpty().Max();
-            Font = new Font(letters);
-            BoundingBox = new Rectangle(letters.Min(l => l.StartBaseLine.X), letters.Min(l => l.StartBaseLine.Y));
-        }
-
-        internal IGraphicsStateOperation Operation { get; }
-
-        public string Text { get; }
-        public double FontSize { get; }
-        public Font Font { get; }
-
-        /// <summary>The bounding box is already in page coordinates.</summary>
-        public AffineTransform Transform => AffineTransform.Identity;
-
-        public Rectangle BoundingBox { get; }
-
-        internal void WriteAdvance(Stream stream)
-        {
-            var advance = _letters.Count == 0 || FontSize <= 0
-                ? 0
-                : Math.Sqrt(Math.Pow(_letters.Last().EndBaseLine.X - _letters[0].StartBaseLine.X, 2) +
-                            Math.Pow(_letters.Last().EndBaseLine.Y - _letters[0].StartBaseLine.Y, 2)) * 1000 / FontSize;
-            var prefix = Operation switch
-            {
-                MoveToNextLineShowText _ => "T*\n",
-                MoveToNextLineShowTextWithSpacing spacing => string.Format(CultureInfo.InvariantCulture,
-                    "{0} Tw\n{1} Tc\nT*\n", spacing.WordSpacing, spacing.CharacterSpacing),
-                _ => ""
-            };
-            var bytes = Encoding.ASCII.GetBytes(prefix + string.Format(CultureInfo.InvariantCulture, "[{0:0.###}] TJ\n", -advance));
-            stream.Write(bytes, 0, bytes.Length);
-        }
-    }
-
-    /// <summary>Ascent and descent per unit of font size, measured on the fragment's glyphs.</summary>
-    public class Font
-    {
-        internal Font(List<PigLetter> letters)
-        {
-            var sized = letters.Where(letter => letter.PointSize > 0).ToList();
-            Ascent = sized.Select(l => (l.BoundingBox.Top - l.StartBaseLine.Y) / l.PointSize).DefaultIfEmpty().Max();
-            Descent = sized.Select(l => (l.StartBaseLine.Y - l.BoundingBox.Bottom) / l.PointSize).DefaultIfEmpty().Max();
-        }
-
-        public double Ascent { get; }
-        public double Descent { get; }
-    }
-
-    public class ContentExtractor : IEnumerable<ContentElement>
-    {
-        private readonly Content _content;
-
-        public ContentExtractor(Content content)
-        {
-            _content = content;
-        }
-
-        public UngroupingSelection Ungrouping { get; set; }
-
-        public IEnumerator<ContentElement> GetEnumerator() => _content.Extract().GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public class ContentGenerator : IDisposable
-    {
-        private readonly Content _content;
-
-        public ContentGenerator(Content content, bool prepend)
-        {
-            _content = content;
-        }
-
-        public void AppendContentElement(ContentElement element)
-        {
-            _content.SourcePage ??= element.Source?.SourcePage;
-            _content.Written.Add(element);
-        }
-
-        public void Dispose()
-        {
-        }
-    }
-
-    public class IccBasedColorSpace
-    {
-        internal IccBasedColorSpace(PdfSharp.Pdf.PdfItem item)
-        {
-            Item = item;
-        }
-
-        internal PdfSharp.Pdf.PdfItem Item { get; }
-
-        public static IccBasedColorSpace Copy(Document document, IccBasedColorSpace colorSpace)
-        {
-            return new IccBasedColorSpace(ObjectCopy.Copy(document, colorSpace.Item));
         }
     }
 }

@@ -1,98 +1,18 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using Moq;
 using ProjectConstants;
-using SimpleInjector;
-using SystemInterface.Microsoft.Win32;
-using taldario.Obsidian;
-using taldario.PDFCreator.Setup;
 using taldario.PDFCreator.Setup.GUI;
-using taldario.PDFCreator.Setup.GUI.Helper;
 using taldario.PDFCreator.Setup.GUI.LaunchConditions;
 using taldario.PDFCreator.Setup.Shared;
 using taldario.PDFCreator.Setup.Shared.Helper;
-using taldario.PDFCreator.Setup.Shared.Interfaces;
 using WixSharpHelpers;
 using Xunit;
 
 namespace Setup.Tests
 {
-    /// <summary>An in-memory registry.</summary>
-    public class FakeRegistry : IRegistry
-    {
-        public Dictionary<string, object> Values { get; } = new Dictionary<string, object>();
-
-        public object GetValue(string keyName, string valueName, object defaultValue)
-            => Values.TryGetValue(keyName + "|" + valueName, out var value) ? value : Values.Keys.Any(k => k.StartsWith(keyName + "|")) ? defaultValue : null;
-
-        public void SetValue(string keyName, string valueName, object value) => Values[keyName + "|" + valueName] = value;
-
-        public void DeleteValue(string keyName, string valueName) => Values.Remove(keyName + "|" + valueName);
-    }
-
-    public class FakeUninstallEntries : UninstallEntries
-    {
-        public List<UninstallEntry> Entries { get; } = new List<UninstallEntry>();
-        public Dictionary<Guid, string> Products { get; } = new Dictionary<Guid, string>();
-
-        public override IEnumerable<UninstallEntry> Read() => Entries;
-
-        public override IEnumerable<string> ProductCodes(Guid upgradeCode)
-            => Products.TryGetValue(upgradeCode, out var code) ? new[] { code } : Array.Empty<string>();
-    }
-
-    /// <summary>The setup as the start project builds it, with fakes for what faces the host.</summary>
-    public class SetupRun : IDisposable
-    {
-        public string Folder { get; } = Directory.CreateTempSubdirectory().FullName;
-        public FakeRegistry Registry { get; } = new FakeRegistry();
-        public FakeUninstallEntries Uninstall { get; } = new FakeUninstallEntries();
-        public Mock<IInstallCheckSender> Sender { get; } = new Mock<IInstallCheckSender>();
-        public Mock<IBeaconInstallCheckSender> Beacon { get; } = new Mock<IBeaconInstallCheckSender>();
-        public Mock<IServiceLogonCheckHelper> Logon { get; } = new Mock<IServiceLogonCheckHelper>();
-        public Mock<IInteractionInvoker> Invoker { get; } = new Mock<IInteractionInvoker>();
-        public Mock<IMainWindowLauncher> MainWindow { get; } = new Mock<IMainWindowLauncher>();
-        public Mock<IRuntimeFileLocationProvider> Files { get; } = new Mock<IRuntimeFileLocationProvider>();
-        public List<InstallCheckMetric> Metrics { get; } = new List<InstallCheckMetric>();
-        public Container Container { get; }
-        public string LogFolder => Path.Combine(Folder, "logs");
-
-        public SetupRun(PDFCreatorProductId edition)
-        {
-            Container = new Container();
-            Bootstrapper.RegisterServices(Container, edition);
-            Container.Options.AllowOverridingRegistrations = true;
-            Sender.Setup(s => s.Send(It.IsAny<InstallCheckMetric>(), It.IsAny<ProxySettings>())).Callback<InstallCheckMetric, ProxySettings>((m, _) => Metrics.Add(m)).Returns(true);
-            Beacon.Setup(s => s.Send(It.IsAny<InstallCheckMetric>(), It.IsAny<ProxySettings>())).Returns(true);
-            Files.Setup(f => f.MsiFilePath).Returns(Path.Combine(Folder, "PDFCreator_x64.msi"));
-            Container.Register<IRegistry>(() => Registry);
-            Container.Register<UninstallEntries>(() => Uninstall);
-            Container.Register(() => Sender.Object);
-            Container.Register(() => Beacon.Object);
-            Container.Register(() => Logon.Object);
-            Container.Register(() => Invoker.Object);
-            Container.Register(() => MainWindow.Object);
-            Container.Register(() => Files.Object);
-            Container.Register<ILoggingHelper>(() => new LoggingHelper(LogFolder));
-        }
-
-        public ExitReason Run(params string[] args) => Container.GetInstance<SetupWorkflow>().Run(args);
-
-        /// <summary>What the Windows Installer engine stand-in was given, empty where it did not run.</summary>
-        public string InstallerLog => Directory.Exists(LogFolder)
-            ? string.Concat(Directory.GetFiles(LogFolder, "*msi*").Select(File.ReadAllText))
-            : "";
-
-        public void Dispose()
-        {
-            Container.Dispose();
-            Directory.Delete(Folder, true);
-        }
-    }
-
     public class SetupWorkflowTests
     {
         [Fact]

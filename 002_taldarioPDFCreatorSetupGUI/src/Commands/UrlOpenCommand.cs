@@ -1,13 +1,8 @@
 using System;
 using System.Diagnostics;
-using System.Windows.Input;
 
 namespace taldario.PDFCreator.Setup.GUI.Commands
 {
-    public interface IUrlOpenCommand : ICommand
-    {
-    }
-
     /// <summary>Opens the URL given as parameter in the default browser.</summary>
     public class UrlOpenCommand : IUrlOpenCommand
     {

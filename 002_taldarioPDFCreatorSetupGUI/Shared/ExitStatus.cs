@@ -1,0 +1,10 @@
+namespace taldario.PDFCreator.Setup.Shared
+{
+    public enum ExitStatus
+    {
+        Success,
+        Cancelled,
+        ExitWithError,
+        ExitBecauseProfileUpdateFound
+    }
+}

@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.Shared.Helper
+{
+    public interface IAssemblyHelper
+    {
+        string GetAssemblyDirectory();
+    }
+}

@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.Shared.Helper
+{
+    public interface IRuntimeFileLocationProvider
+    {
+        string MsiFilePath { get; }
+    }
+}

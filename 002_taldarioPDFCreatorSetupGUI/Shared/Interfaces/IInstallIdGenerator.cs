@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.Shared.Interfaces
+{
+    public interface IInstallIdGenerator
+    {
+        string GetInstallId();
+    }
+}

@@ -1,0 +1,9 @@
+namespace taldario.PDFCreator.Setup.Shared
+{
+    public enum PdfArchitectOfferOptions
+    {
+        Default,
+        Required,
+        None
+    }
+}

@@ -1,0 +1,9 @@
+namespace taldario.PDFCreator.Setup.Shared
+{
+    public enum PdfArchitectSecondChance
+    {
+        NotShown,
+        Accepted,
+        Declined
+    }
+}

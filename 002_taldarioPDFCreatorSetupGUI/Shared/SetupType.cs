@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.Shared
+{
+    public enum SetupType
+    {
+        Gui
+    }
+}

@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.GUI
+{
+    public interface ISetupStatusProvider
+    {
+        SetupStatus Status { get; }
+    }
+}

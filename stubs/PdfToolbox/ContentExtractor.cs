@@ -1,0 +1,24 @@
+// Stand-in for the content model of the commercial PdfToolbox SDK (not served).
+// A text element is one BT…ET block of the page, a fragment one text-showing operation in it that
+// shows letters; every other operation is an element of its own. Operations and letters come from
+// PdfPig, the forms' operations from PDFsharp.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
+{
+    public class ContentExtractor : IEnumerable<ContentElement>
+    {
+        private readonly Content _content;
+
+        public ContentExtractor(Content content)
+        {
+            _content = content;
+        }
+
+        public UngroupingSelection Ungrouping { get; set; }
+
+        public IEnumerator<ContentElement> GetEnumerator() => _content.Extract().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
