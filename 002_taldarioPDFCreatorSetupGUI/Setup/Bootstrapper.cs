@@ -27,7 +27,10 @@ using WixSharpHelpers;
 
 namespace taldario.PDFCreator.Setup
 {
-    /// <summary>Creates the setup's classes; the edition decides its properties, launch conditions and steps.</summary>
+    /// <summary>
+    /// Creates the setup's classes; the edition decides its properties, launch conditions and
+    /// steps.
+    /// </summary>
     public static class Bootstrapper
     {
         public static Container BuildContainer(PDFCreatorProductId edition)
@@ -38,10 +41,14 @@ namespace taldario.PDFCreator.Setup
             return container;
         }
 
-        /// <summary>Everything but the windows: the workflow, launch conditions, unattended install and helpers.</summary>
+        /// <summary>
+        /// Everything but the windows: the workflow, launch conditions, unattended install and
+        /// helpers.
+        /// </summary>
         public static void RegisterServices(Container container, PDFCreatorProductId edition)
         {
-            // Registered services are shared (one SetupStatusProvider for all); steps, view models and views are made as they are needed.
+            // Registered services are shared (one SetupStatusProvider for all); steps, view models
+            // and views are made as they are needed.
             container.Options.DefaultLifestyle = Lifestyle.Singleton;
             container.Options.ResolveUnregisteredConcreteTypes = true;
             RegisterEdition(container, edition);
@@ -97,7 +104,9 @@ namespace taldario.PDFCreator.Setup
             container.Register<IDirectoryObjectPicker, DirectoryObjectPickerStandIn>();
         }
 
-        /// <summary>The windows, the edition's steps and the views that answer interactions.</summary>
+        /// <summary>
+        /// The windows, the edition's steps and the views that answer interactions.
+        /// </summary>
         private static void RegisterWindows(Container container, PDFCreatorProductId edition)
         {
             container.Collection.Register<IWorkflowStep>(WorkflowSteps(edition));

@@ -17,7 +17,9 @@ namespace taldario.PDFCreator.Setup
         private const PDFCreatorProductId Edition = PDFCreatorProductId.PDFCreatorFree;
 #endif
 
-        /// <summary>Runs the setup; the exit code is the ExitReason.</summary>
+        /// <summary>
+        /// Runs the setup; the exit code is the ExitReason.
+        /// </summary>
         [STAThread]
         public static int Main(string[] args)
         {

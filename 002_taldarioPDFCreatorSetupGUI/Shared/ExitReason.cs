@@ -3,7 +3,9 @@ namespace taldario.PDFCreator.Setup.Shared
     public enum ExitReason
     {
         Success = 0,
-        /// <summary>Same value as Success: what a passing launch condition returns.</summary>
+        /// <summary>
+        /// Same value as Success: what a passing launch condition returns.
+        /// </summary>
         None = Success,
         CriticalError,
         EnterpriseMultiSessionDetected,

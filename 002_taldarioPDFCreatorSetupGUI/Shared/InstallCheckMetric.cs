@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace taldario.PDFCreator.Setup.Shared
 {
-    /// <summary>What one install check reports of a setup run and of the machine.</summary>
+    /// <summary>
+    /// What one install check reports of a setup run and of the machine.
+    /// </summary>
     public class InstallCheckMetric
     {
         public string InstallId { get; set; } = "";

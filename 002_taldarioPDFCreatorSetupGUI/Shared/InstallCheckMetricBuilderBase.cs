@@ -26,7 +26,9 @@ namespace taldario.PDFCreator.Setup.Shared
             _installIdGenerator = installIdGenerator;
         }
 
-        /// <summary>The machine's part of the metric.</summary>
+        /// <summary>
+        /// The machine's part of the metric.
+        /// </summary>
         protected InstallCheckMetric BuildInstallCheckMetricBase()
         {
             return new InstallCheckMetric

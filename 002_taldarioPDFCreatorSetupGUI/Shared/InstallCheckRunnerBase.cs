@@ -17,8 +17,8 @@ namespace taldario.PDFCreator.Setup.Shared
         }
 
         /// <summary>
-        /// Builds the metric with the campaign stored in the registry, else the edition's, and sends
-        /// it to both senders. Never throws: a failure is logged and returns false.
+        /// Builds the metric with the campaign stored in the registry, else the edition's, and
+        /// sends it to both senders. Never throws: a failure is logged and returns false.
         /// </summary>
         protected bool DoRunInstallCheck(IPDFCreatorRegistryHelper registryHelper, Func<string, InstallCheckMetric> buildMetric,
             ProxySettings proxySettings, IEditionProperties editionProperties, Logger logger)

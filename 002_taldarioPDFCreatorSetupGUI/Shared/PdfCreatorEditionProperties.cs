@@ -4,7 +4,10 @@ using ProjectConstants;
 
 namespace taldario.PDFCreator.Setup.Shared
 {
-    /// <summary>The editions of the PDFCreator product share one product; PDFCreator Server is a product of its own.</summary>
+    /// <summary>
+    /// The editions of the PDFCreator product share one product; PDFCreator Server is a product of
+    /// its own.
+    /// </summary>
     public abstract class PdfCreatorEditionProperties : IEditionProperties
     {
         public string Campaign => "";

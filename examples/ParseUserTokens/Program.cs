@@ -3,7 +3,9 @@ using taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser;
 
 namespace ParseUserTokens
 {
-    /// <summary>Parses the PDF named on the command line for user tokens such as [[[Author:Jane Doe]]].</summary>
+    /// <summary>
+    /// Parses the PDF named on the command line for user tokens such as [[[Author:Jane Doe]]].
+    /// </summary>
     public static class Program
     {
         public static int Main(string[] args)

@@ -3,7 +3,9 @@ using System;
 
 namespace taldario.Banners.Helper
 {
-    /// <summary>Holds the handle of the window that banners are shown in.</summary>
+    /// <summary>
+    /// Holds the handle of the window that banners are shown in.
+    /// </summary>
     public interface IWindowHandleProvider
     {
         IntPtr WindowHandle { get; set; }

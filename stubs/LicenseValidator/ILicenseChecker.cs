@@ -10,7 +10,9 @@ namespace taldario.LicenseValidator.Interface
     {
         Option<Activation, LicenseError> ActivateWithoutSaving(string licenseKey);
 
-        /// <summary>Checks the activation text that the license server issued for the key elsewhere.</summary>
+        /// <summary>
+        /// Checks the activation text that the license server issued for the key elsewhere.
+        /// </summary>
         Option<Activation, LicenseError> ActivateOfflineWithoutSaving(string licenseKey, string activationText);
         void SaveActivation(Activation activation);
     }

@@ -6,7 +6,9 @@ using taldario.LicenseValidator.Interface.Tools;
 
 namespace taldario.LicenseValidator.Interface
 {
-    /// <summary>A key is six groups of five letters or digits, the groups optionally joined by dashes.</summary>
+    /// <summary>
+    /// A key is six groups of five letters or digits, the groups optionally joined by dashes.
+    /// </summary>
     public class LicenseKeySyntaxChecker : ILicenseKeySyntaxChecker
     {
         public ValidationResult ValidateLicenseKey(string licenseKey)

@@ -6,7 +6,9 @@ using taldario.LicenseValidator.Interface.Data;
 
 namespace taldario.LicenseValidator.Interface
 {
-    /// <summary>Stand-in for the license-server client: the server refuses every activation.</summary>
+    /// <summary>
+    /// Stand-in for the license-server client: the server refuses every activation.
+    /// </summary>
     public class LicenseServerStandInChecker : ILicenseChecker
     {
         public Option<Activation, LicenseError> ActivateWithoutSaving(string licenseKey)

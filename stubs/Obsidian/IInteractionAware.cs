@@ -4,7 +4,9 @@ using System;
 
 namespace taldario.Obsidian.Interaction
 {
-    /// <summary>A view model that shows an interaction and says when the user has answered it.</summary>
+    /// <summary>
+    /// A view model that shows an interaction and says when the user has answered it.
+    /// </summary>
     public interface IInteractionAware
     {
         string Title { get; }

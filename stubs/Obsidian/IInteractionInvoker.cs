@@ -6,7 +6,9 @@ namespace taldario.Obsidian
 {
     public interface IInteractionInvoker
     {
-        /// <summary>Shows the interaction and returns once the user has answered it.</summary>
+        /// <summary>
+        /// Shows the interaction and returns once the user has answered it.
+        /// </summary>
         void Invoke<T>(T interaction) where T : class, IInteraction;
     }
 }

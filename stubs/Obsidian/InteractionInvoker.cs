@@ -5,7 +5,9 @@ using taldario.Obsidian.Interaction;
 
 namespace taldario.Obsidian
 {
-    /// <summary>Shows the registered view in a modal window.</summary>
+    /// <summary>
+    /// Shows the registered view in a modal window.
+    /// </summary>
     public class InteractionInvoker : IInteractionInvoker
     {
         private readonly InteractionViewRegistry _registry;

@@ -23,7 +23,9 @@ namespace taldario.Obsidian.Trigger
             _registry = registry;
         }
 
-        /// <summary>Gets the view to show over the window content, and null when it is to be hidden.</summary>
+        /// <summary>
+        /// Gets the view to show over the window content, and null when it is to be hidden.
+        /// </summary>
         public event Action<FrameworkElement> OverlayChanged;
 
         public async Task<T> RaiseAsync<T>(T interaction) where T : class, IInteraction

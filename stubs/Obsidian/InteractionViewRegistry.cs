@@ -7,7 +7,10 @@ using System.Windows;
 
 namespace taldario.Obsidian.Interaction
 {
-    /// <summary>The view registered for each kind of interaction; its DataContext is an IInteractionAware view model.</summary>
+    /// <summary>
+    /// The view registered for each kind of interaction; its DataContext is an IInteractionAware
+    /// view model.
+    /// </summary>
     public class InteractionViewRegistry
     {
         private readonly Dictionary<Type, Func<FrameworkElement>> _views = new Dictionary<Type, Func<FrameworkElement>>();
@@ -15,7 +18,9 @@ namespace taldario.Obsidian.Interaction
         public void Register<TInteraction>(Func<FrameworkElement> createView) where TInteraction : IInteraction
             => _views[typeof(TInteraction)] = createView;
 
-        /// <summary>A new view showing the interaction, and a task that ends when the user has answered.</summary>
+        /// <summary>
+        /// A new view showing the interaction, and a task that ends when the user has answered.
+        /// </summary>
         public FrameworkElement Show(IInteraction interaction, out IInteractionAware viewModel, out Task answered)
         {
             var view = _views[interaction.GetType()]();

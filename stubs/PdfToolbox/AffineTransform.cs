@@ -1,7 +1,9 @@
 // Stand-in for the geometry types of the commercial PdfToolbox SDK (not served): plain value types.
 namespace PdfTools.FourHeights.PdfToolbox.Geometry.Real
 {
-    /// <summary>Maps x to a*x + c*y + e and y to b*x + d*y + f.</summary>
+    /// <summary>
+    /// Maps x to a*x + c*y + e and y to b*x + d*y + f.
+    /// </summary>
     public struct AffineTransform
     {
         private readonly double _a, _b, _c, _d, _e, _f;

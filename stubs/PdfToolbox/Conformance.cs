@@ -10,7 +10,9 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf
             Version = version;
         }
 
-        /// <summary>PDF version times ten, as 17 for PDF 1.7.</summary>
+        /// <summary>
+        /// PDF version times ten, as 17 for PDF 1.7.
+        /// </summary>
         public int Version { get; }
     }
 }

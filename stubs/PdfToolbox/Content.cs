@@ -28,7 +28,9 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
             _pigPage = pigPage;
         }
 
-        /// <summary>The input page whose resources the written elements use.</summary>
+        /// <summary>
+        /// The input page whose resources the written elements use.
+        /// </summary>
         internal Page SourcePage { get; set; }
 
         internal List<ContentElement> Written { get; } = new List<ContentElement>();
@@ -40,8 +42,8 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
 
         /// <summary>
         /// A text element starts with the text state in force at its BT, so that it shows the same
-        /// when the elements before it are left out. A text-showing operation that shows no letter is
-        /// no fragment, and a form's text-showing operations take their letters' text sequences.
+        /// when the elements before it are left out. A text-showing operation that shows no letter
+        /// is no fragment, and a form's text-showing operations take their letters' text sequences.
         /// </summary>
         private IEnumerable<ContentElement> Build(PigPage page)
         {

@@ -8,7 +8,9 @@ using PigLetter = UglyToad.PdfPig.Content.Letter;
 
 namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
 {
-    /// <summary>Ascent and descent per unit of font size, measured on the fragment's glyphs.</summary>
+    /// <summary>
+    /// Ascent and descent per unit of font size, measured on the fragment's glyphs.
+    /// </summary>
     public class Font
     {
         internal Font(List<PigLetter> letters)

@@ -7,7 +7,9 @@ using UglyToad.PdfPig.Graphics.Operations;
 
 namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
 {
-    /// <summary>A form; this stand-in does not ungroup, so no page holds one.</summary>
+    /// <summary>
+    /// A form; this stand-in does not ungroup, so no page holds one.
+    /// </summary>
     public class GroupElement : ContentElement
     {
         private GroupElement(Content source) : base(source, Enumerable.Empty<IGraphicsStateOperation>())

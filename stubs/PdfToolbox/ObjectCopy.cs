@@ -8,7 +8,9 @@ using SharpDocument = PdfSharp.Pdf.PdfDocument;
 
 namespace PdfTools.FourHeights.PdfToolbox.Pdf
 {
-    /// <summary>Deep copy of a PDF object into another document.</summary>
+    /// <summary>
+    /// Deep copy of a PDF object into another document.
+    /// </summary>
     internal static class ObjectCopy
     {
         public static PdfItem Copy(Document target, PdfItem item)

@@ -26,7 +26,9 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf
         public Content.Content Content { get; }
         internal PdfPage SharpPage { get; }
 
-        /// <summary>The page of another document that this page is a copy of.</summary>
+        /// <summary>
+        /// The page of another document that this page is a copy of.
+        /// </summary>
         internal PdfPage SourcePage { get; }
 
         public static Page Create(Document document, Size size)

@@ -19,7 +19,9 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
 
         public Text Text { get; }
 
-        /// <summary>A removed fragment is replaced by a move of the text position by its advance.</summary>
+        /// <summary>
+        /// A removed fragment is replaced by a move of the text position by its advance.
+        /// </summary>
         internal override void Write(Stream stream)
         {
             foreach (var operation in Operations)

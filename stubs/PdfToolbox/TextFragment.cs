@@ -35,7 +35,9 @@ namespace PdfTools.FourHeights.PdfToolbox.Pdf.Content
         public double FontSize { get; }
         public Font Font { get; }
 
-        /// <summary>The bounding box is already in page coordinates.</summary>
+        /// <summary>
+        /// The bounding box is already in page coordinates.
+        /// </summary>
         public AffineTransform Transform => AffineTransform.Identity;
 
         public Rectangle BoundingBox { get; }

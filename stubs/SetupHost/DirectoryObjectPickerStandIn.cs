@@ -6,7 +6,9 @@ using taldario.PDFCreator.Setup.GUI.Interactions;
 
 namespace SetupHost
 {
-    /// <summary>Stand-in for the directory object picker: offers the current account.</summary>
+    /// <summary>
+    /// Stand-in for the directory object picker: offers the current account.
+    /// </summary>
     public class DirectoryObjectPickerStandIn : IDirectoryObjectPicker
     {
         public PickerResult InvokePickUser() => new PickerResult { Success = true, Name = $@"{Environment.UserDomainName}\{Environment.UserName}" };

@@ -7,7 +7,9 @@ using taldario.PDFCreator.Setup.Shared.Interfaces;
 
 namespace SetupHost
 {
-    /// <summary>Stand-in for both install-check senders: logs the metric instead of sending it.</summary>
+    /// <summary>
+    /// Stand-in for both install-check senders: logs the metric instead of sending it.
+    /// </summary>
     public class InstallCheckSenderStandIn : IInstallCheckSender, IBeaconInstallCheckSender
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();

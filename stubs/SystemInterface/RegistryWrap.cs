@@ -1,4 +1,5 @@
-// Stand-in for the SystemInterface library (not served): the registry behind an interface, backed by the Windows registry.
+// Stand-in for the SystemInterface library (not served): the registry behind an interface, backed
+// by the Windows registry.
 namespace SystemInterface.Microsoft.Win32
 {
     public class RegistryWrap : IRegistry

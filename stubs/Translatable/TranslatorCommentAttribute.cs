@@ -1,4 +1,5 @@
-// Stand-in for the Translatable library (not served): every translation class holds its built-in English texts.
+// Stand-in for the Translatable library (not served): every translation class holds its built-in
+// English texts.
 using System;
 
 namespace Translatable

@@ -7,10 +7,14 @@ namespace WixSharpHelpers
 {
     public interface IInstalledProgramsHelper
     {
-        /// <summary>Display names of the installed MSI products with one of the upgrade codes.</summary>
+        /// <summary>
+        /// Display names of the installed MSI products with one of the upgrade codes.
+        /// </summary>
         List<string> GetInstalledMsiPrograms(IEnumerable<Guid> upgradeCodes, bool includeSystemComponents);
 
-        /// <summary>Display names of the installed Inno Setup products with one of the app ids.</summary>
+        /// <summary>
+        /// Display names of the installed Inno Setup products with one of the app ids.
+        /// </summary>
         List<string> GetInstalledInnoSetupPrograms(IEnumerable<string> appIds);
     }
 }

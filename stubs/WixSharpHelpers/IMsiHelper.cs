@@ -6,7 +6,10 @@ namespace WixSharpHelpers
 {
     public interface IMsiHelper
     {
-        /// <summary>The version of the installed product with the upgrade code, null where none is installed.</summary>
+        /// <summary>
+        /// The version of the installed product with the upgrade code, null where none is
+        /// installed.
+        /// </summary>
         Version GetInstalledVersion(Guid upgradeCode);
     }
 }

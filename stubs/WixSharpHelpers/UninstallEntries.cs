@@ -32,14 +32,19 @@ namespace WixSharpHelpers
             }
         }
 
-        /// <summary>Product codes registered for an upgrade code, as braced GUIDs.</summary>
+        /// <summary>
+        /// Product codes registered for an upgrade code, as braced GUIDs.
+        /// </summary>
         public virtual IEnumerable<string> ProductCodes(Guid upgradeCode)
         {
             using (var key = Registry.LocalMachine.OpenSubKey($@"{UpgradeCodesKey}\{Packed(upgradeCode)}"))
                 return (key?.GetValueNames() ?? Array.Empty<string>()).Select(Unpacked).ToList();
         }
 
-        /// <summary>Windows Installer keeps GUIDs with each group's characters reversed, pairwise in the last two groups.</summary>
+        /// <summary>
+        /// Windows Installer keeps GUIDs with each group's characters reversed, pairwise in the
+        /// last two groups.
+        /// </summary>
         private static string Packed(Guid guid)
         {
             var n = guid.ToString("N").ToUpperInvariant();

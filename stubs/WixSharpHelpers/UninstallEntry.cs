@@ -6,7 +6,9 @@ using System.Linq;
 
 namespace WixSharpHelpers
 {
-    /// <summary>One uninstall entry: its key name and values.</summary>
+    /// <summary>
+    /// One uninstall entry: its key name and values.
+    /// </summary>
     public class UninstallEntry
     {
         public string KeyName { get; set; } = "";
@@ -14,7 +16,9 @@ namespace WixSharpHelpers
         public string DisplayVersion { get; set; } = "";
         public bool SystemComponent { get; set; }
 
-        /// <summary>The highest DisplayVersion that parses, null where none does.</summary>
+        /// <summary>
+        /// The highest DisplayVersion that parses, null where none does.
+        /// </summary>
         public static Version LatestVersion(IEnumerable<UninstallEntry> entries)
         {
             return entries.Select(entry => Version.TryParse(entry.DisplayVersion, out var version) ? version : null)

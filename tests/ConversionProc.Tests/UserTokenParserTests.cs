@@ -11,7 +11,10 @@ namespace ConversionProc.Tests
     {
         private readonly UserTokenParser _parser = new UserTokenParser("[", "]");
 
-        /// <summary>A text element of one fragment a line; each line starts at x = 10, 20 units below the one before.</summary>
+        /// <summary>
+        /// A text element of one fragment a line; each line starts at x = 10, 20 units below the
+        /// one before.
+        /// </summary>
         private static ParserStateContentElement Element(params string[] lines)
         {
             var characters = lines.SelectMany((line, lineIndex) => line.Select((c, i) => new ParserStateCharacter

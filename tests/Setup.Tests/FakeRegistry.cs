@@ -4,7 +4,9 @@ using SystemInterface.Microsoft.Win32;
 
 namespace Setup.Tests
 {
-    /// <summary>An in-memory registry.</summary>
+    /// <summary>
+    /// An in-memory registry.
+    /// </summary>
     public class FakeRegistry : IRegistry
     {
         public Dictionary<string, object> Values { get; } = new Dictionary<string, object>();

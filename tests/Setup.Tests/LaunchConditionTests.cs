@@ -27,7 +27,9 @@ namespace Setup.Tests
         private readonly Mock<IUrlOpenCommand> _url = new Mock<IUrlOpenCommand>();
         private readonly List<MessageInteraction> _shown = new List<MessageInteraction>();
 
-        /// <summary>The user answers every message with the response.</summary>
+        /// <summary>
+        /// The user answers every message with the response.
+        /// </summary>
         private void Answer(MessageResponse response)
         {
             _invoker.Setup(i => i.Invoke(It.IsAny<MessageInteraction>())).Callback<MessageInteraction>(m =>

@@ -17,7 +17,9 @@ using WixSharpHelpers;
 
 namespace Setup.Tests
 {
-    /// <summary>The setup as the start project builds it, with fakes for what faces the host.</summary>
+    /// <summary>
+    /// The setup as the start project builds it, with fakes for what faces the host.
+    /// </summary>
     public class SetupRun : IDisposable
     {
         public string Folder { get; } = Directory.CreateTempSubdirectory().FullName;
@@ -54,7 +56,9 @@ namespace Setup.Tests
 
         public ExitReason Run(params string[] args) => Container.GetInstance<SetupWorkflow>().Run(args);
 
-        /// <summary>What the Windows Installer engine stand-in was given, empty where it did not run.</summary>
+        /// <summary>
+        /// What the Windows Installer engine stand-in was given, empty where it did not run.
+        /// </summary>
         public string InstallerLog => Directory.Exists(LogFolder)
             ? string.Concat(Directory.GetFiles(LogFolder, "*msi*").Select(File.ReadAllText))
             : "";

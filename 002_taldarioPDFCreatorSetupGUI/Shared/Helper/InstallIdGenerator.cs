@@ -3,7 +3,9 @@ using taldario.PDFCreator.Setup.Shared.Interfaces;
 
 namespace taldario.PDFCreator.Setup.Shared.Helper
 {
-    /// <summary>One id for the whole setup run.</summary>
+    /// <summary>
+    /// One id for the whole setup run.
+    /// </summary>
     public class InstallIdGenerator : IInstallIdGenerator
     {
         private readonly string _installId = Guid.NewGuid().ToString();

@@ -5,7 +5,9 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
 {
     public static class MutexNameExtension
     {
-        /// <summary>Whether a running program holds the mutex.</summary>
+        /// <summary>
+        /// Whether a running program holds the mutex.
+        /// </summary>
         public static bool IsHeld(this MutexName mutexName)
         {
             if (!Mutex.TryOpenExisting(mutexName.Mutex, out var mutex))

@@ -3,7 +3,9 @@ using SystemInterface.Microsoft.Win32;
 
 namespace taldario.PDFCreator.Setup.Shared.Helper
 {
-    /// <summary>The product's values under its key of WindowsInformation.</summary>
+    /// <summary>
+    /// The product's values under its key of WindowsInformation.
+    /// </summary>
     public class PDFCreatorRegistryHelper : IPDFCreatorRegistryHelper
     {
         private readonly IRegistry _registry;

@@ -7,7 +7,9 @@ using ProjectConstants;
 
 namespace taldario.PDFCreator.Setup.Shared.Helper
 {
-    /// <summary>The standby instance holds the standby mutex while it runs.</summary>
+    /// <summary>
+    /// The standby instance holds the standby mutex while it runs.
+    /// </summary>
     public class PDFCreatorStandbyHelper : IPDFCreatorStandbyHelper
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();

@@ -20,7 +20,9 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
                 .Where(entry => entry.DisplayName.StartsWith("PDF Architect", StringComparison.OrdinalIgnoreCase)));
         }
 
-        /// <summary>A Major of 9 or higher counts as latest.</summary>
+        /// <summary>
+        /// A Major of 9 or higher counts as latest.
+        /// </summary>
         public bool IsLatestVersionIsInstalled() => GetInstalledPdfArchitectVersion()?.Major >= 9;
     }
 }

@@ -4,7 +4,9 @@ using SystemInterface.Microsoft.Win32;
 
 namespace taldario.PDFCreator.Setup.Shared.Helper
 {
-    /// <summary>Reads the Windows product options and edition from the registry.</summary>
+    /// <summary>
+    /// Reads the Windows product options and edition from the registry.
+    /// </summary>
     public class TerminalServerDetection : ITerminalServerDetection
     {
         private const string ProductOptions = @"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Control\ProductOptions";
@@ -16,7 +18,10 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
             _registry = registry;
         }
 
-        /// <summary>A server (not a workstation) whose product suite has remote desktop services for several users.</summary>
+        /// <summary>
+        /// A server (not a workstation) whose product suite has remote desktop services for several
+        /// users.
+        /// </summary>
         public bool IsTerminalServer()
         {
             var productType = _registry.GetValue(ProductOptions, "ProductType", null) as string ?? "WinNT";

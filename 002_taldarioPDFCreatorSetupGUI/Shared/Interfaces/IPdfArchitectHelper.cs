@@ -4,7 +4,9 @@ namespace taldario.PDFCreator.Setup.Shared.Interfaces
 {
     public interface IPdfArchitectHelper
     {
-        /// <summary>Null where PDF Architect is not installed.</summary>
+        /// <summary>
+        /// Null where PDF Architect is not installed.
+        /// </summary>
         Version GetInstalledPdfArchitectVersion();
 
         bool IsLatestVersionIsInstalled();

@@ -2,7 +2,9 @@ using Translatable;
 
 namespace taldario.PDFCreator.Setup.Shared.Translations
 {
-    /// <summary>Sets each registered view model's translation from the translation factory.</summary>
+    /// <summary>
+    /// Sets each registered view model's translation from the translation factory.
+    /// </summary>
     public class TranslationUpdater : ITranslationUpdater
     {
         private readonly ITranslationFactory _translationFactory;

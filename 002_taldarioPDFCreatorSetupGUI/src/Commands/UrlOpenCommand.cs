@@ -3,7 +3,9 @@ using System.Diagnostics;
 
 namespace taldario.PDFCreator.Setup.GUI.Commands
 {
-    /// <summary>Opens the URL given as parameter in the default browser.</summary>
+    /// <summary>
+    /// Opens the URL given as parameter in the default browser.
+    /// </summary>
     public class UrlOpenCommand : IUrlOpenCommand
     {
         public event EventHandler CanExecuteChanged
@@ -16,7 +18,9 @@ namespace taldario.PDFCreator.Setup.GUI.Commands
 
         public void Execute(object parameter) => Open((string)parameter);
 
-        /// <summary>Opens a URL, file or program the way the Windows shell does.</summary>
+        /// <summary>
+        /// Opens a URL, file or program the way the Windows shell does.
+        /// </summary>
         public static void Open(string target)
         {
             Process.Start(new ProcessStartInfo(target) { UseShellExecute = true })?.Dispose();

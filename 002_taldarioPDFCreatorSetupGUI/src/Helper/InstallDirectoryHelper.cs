@@ -13,7 +13,9 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             _editionProperties = editionProperties;
         }
 
-        /// <summary>Appends the edition's folder name unless the directory already ends with it.</summary>
+        /// <summary>
+        /// Appends the edition's folder name unless the directory already ends with it.
+        /// </summary>
         public string EnsurePDFCreatorFolder(string dir)
         {
             var trimmed = dir.TrimEnd('\\', '/');
@@ -22,7 +24,10 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
                 : Path.Combine(trimmed, _editionProperties.InstallFolderName);
         }
 
-        /// <summary>Whether a file can be written in the directory, or in its nearest existing parent where it does not exist yet.</summary>
+        /// <summary>
+        /// Whether a file can be written in the directory, or in its nearest existing parent where
+        /// it does not exist yet.
+        /// </summary>
         public bool CheckAccess(string installDirectory)
         {
             try

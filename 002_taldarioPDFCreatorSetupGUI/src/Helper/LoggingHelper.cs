@@ -8,7 +8,9 @@ using taldario.PDFCreator.Setup.Shared;
 
 namespace taldario.PDFCreator.Setup.GUI.Helper
 {
-    /// <summary>Writes the setup's log with NLog and copies the log files to the log folder at the end.</summary>
+    /// <summary>
+    /// Writes the setup's log with NLog and copies the log files to the log folder at the end.
+    /// </summary>
     public class LoggingHelper : ILoggingHelper
     {
         private readonly string _logFolder;
@@ -33,7 +35,10 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             LogManager.Configuration = config;
         }
 
-        /// <summary>The setup's log and the installer's log go to the log folder, named after the exit reason.</summary>
+        /// <summary>
+        /// The setup's log and the installer's log go to the log folder, named after the exit
+        /// reason.
+        /// </summary>
         public void CopyLogFilesToFolder(UserInput userInput, ExitReason exitReason, string msiLogFile)
         {
             LogManager.GetCurrentClassLogger().Info($"Setup ends with {exitReason} in mode {userInput.SetupMode}");

@@ -3,7 +3,9 @@ using System.Runtime.InteropServices;
 
 namespace taldario.PDFCreator.Setup.GUI.Helper
 {
-    /// <summary>Checks a service logon with the account's credentials.</summary>
+    /// <summary>
+    /// Checks a service logon with the account's credentials.
+    /// </summary>
     public class ServiceLogonCheckHelper : IServiceLogonCheckHelper
     {
         private const int LogonTypeService = 5;
@@ -16,7 +18,9 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         [DllImport("kernel32.dll", SetLastError = true)]
         private static extern bool CloseHandle(IntPtr handle);
 
-        /// <summary>A name given as DOMAIN\user or user@domain; a plain name logs on at this machine.</summary>
+        /// <summary>
+        /// A name given as DOMAIN\user or user@domain; a plain name logs on at this machine.
+        /// </summary>
         public bool CanLogon(string fullUserName, string password)
         {
             var parts = fullUserName.Split('\\');

@@ -7,7 +7,10 @@ using taldario.PDFCreator.Setup.Shared.Interfaces;
 
 namespace taldario.PDFCreator.Setup.GUI.Installer
 {
-    /// <summary>Builds the MSI properties from the user input: NAME="value" pairs, and the selected features in ADDLOCAL.</summary>
+    /// <summary>
+    /// Builds the MSI properties from the user input: NAME="value" pairs, and the selected features
+    /// in ADDLOCAL.
+    /// </summary>
     public class SetupParamsHelper : ISetupParamsHelper
     {
         private readonly IEditionProperties _editionProperties;

@@ -7,7 +7,10 @@ using taldario.PDFCreator.Setup.Shared;
 
 namespace taldario.PDFCreator.Setup.GUI.Installer
 {
-    /// <summary>Runs the install through the Windows Installer engine and passes its actions and progress on.</summary>
+    /// <summary>
+    /// Runs the install through the Windows Installer engine and passes its actions and progress
+    /// on.
+    /// </summary>
     public class SetupRunner : ISetupRunner
     {
         private const int ErrorSuccessRebootRequired = 3010;

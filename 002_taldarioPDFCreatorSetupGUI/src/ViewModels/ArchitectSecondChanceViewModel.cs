@@ -4,7 +4,9 @@ using taldario.PDFCreator.Setup.Shared.Interfaces;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>Offered once more where the user did not select PDF Architect.</summary>
+    /// <summary>
+    /// Offered once more where the user did not select PDF Architect.
+    /// </summary>
     public class ArchitectSecondChanceViewModel : PdfArchitectOfferViewModelBase
     {
         public ArchitectSecondChanceViewModel(IEditionProperties editionProperties, IPdfArchitectHelper pdfArchitectHelper)

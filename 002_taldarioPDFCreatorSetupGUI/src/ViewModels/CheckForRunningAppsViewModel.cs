@@ -11,7 +11,9 @@ using taldario.PDFCreator.Setup.Shared.Helper;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>Required while a program of the product runs; asks to close it.</summary>
+    /// <summary>
+    /// Required while a program of the product runs; asks to close it.
+    /// </summary>
     public class CheckForRunningAppsViewModel : WorkflowViewModelBase
     {
         private readonly IInteractionRequest _interactionRequest;

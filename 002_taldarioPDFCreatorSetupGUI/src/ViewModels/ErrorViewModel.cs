@@ -24,7 +24,9 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public override bool IsStepRequired(UserInput userInput) => false;
 
-        /// <summary>Marks the setup as failed; a run that had no failure reason yet ends with CriticalError.</summary>
+        /// <summary>
+        /// Marks the setup as failed; a run that had no failure reason yet ends with CriticalError.
+        /// </summary>
         public Task ShowError(Exception exception)
         {
             ErrorMessage = exception.Message;

@@ -7,7 +7,9 @@ using taldario.PDFCreator.Setup.GUI.Workflow;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>Links to help and support, and the start of the installed program; closing ends the setup.</summary>
+    /// <summary>
+    /// Links to help and support, and the start of the installed program; closing ends the setup.
+    /// </summary>
     public class FinalViewModel : WorkflowViewModelBase
     {
         private readonly ISetupStatusProvider _setupStatusProvider;
@@ -30,7 +32,8 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public virtual bool ShowPrioritySupport => true;
 
         /// <summary>
-        /// The view reads the start button's state when it binds; the install's outcome is known only now.
+        /// The view reads the start button's state when it binds; the install's outcome is known
+        /// only now.
         /// </summary>
         protected override Task OnStepStarted()
         {
@@ -50,7 +53,9 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public override CloseButtonAction CloseButton() => CloseButtonAction.Close;
     }
 
-    /// <summary>The free edition has no priority support.</summary>
+    /// <summary>
+    /// The free edition has no priority support.
+    /// </summary>
     public class FreeFinalViewModel : FinalViewModel
     {
         public FreeFinalViewModel(IUrlOpenCommand urlOpenCommand, ISetupStatusProvider setupStatusProvider)

@@ -12,7 +12,9 @@ using taldario.LicenseValidator.Interface.Tools;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>Checks a license key as the unattended install does and shows why it failed.</summary>
+    /// <summary>
+    /// Checks a license key as the unattended install does and shows why it failed.
+    /// </summary>
     public class InteractiveLicenseCheck
     {
         private readonly ILicenseCheckerBuilder _licenseCheckerBuilder;
@@ -42,11 +44,15 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             return await Activate(userInput, checker => checker.ActivateWithoutSaving(userInput.LicenseKey));
         }
 
-        /// <summary>Checks the activation text that the license server issued for the key elsewhere.</summary>
+        /// <summary>
+        /// Checks the activation text that the license server issued for the key elsewhere.
+        /// </summary>
         public Task<bool> CheckOffline(UserInput userInput, string activationText)
             => Activate(userInput, checker => checker.ActivateOfflineWithoutSaving(userInput.LicenseKey, activationText));
 
-        /// <summary>Saves the activation only where its status is valid; otherwise shows why.</summary>
+        /// <summary>
+        /// Saves the activation only where its status is valid; otherwise shows why.
+        /// </summary>
         private async Task<bool> Activate(UserInput userInput,
             Func<ILicenseChecker, Option<Activation, LicenseError>> activate)
         {

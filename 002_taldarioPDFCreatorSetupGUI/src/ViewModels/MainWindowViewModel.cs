@@ -126,8 +126,8 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
                         // this moment. Handlers added later do not reach the step.
                         step.ClosingRequest += ClosingRequest;
                         // Replaced for every step, so closing the window uses the rule of the step
-                        // on screen. Closing during FinalStep, FreeFinalStep or ErrorStep never marks
-                        // the exit as Cancelled.
+                        // on screen. Closing during FinalStep, FreeFinalStep or ErrorStep never
+                        // marks the exit as Cancelled.
                         SetExitStatusCancelled = () =>
                         {
                             if (step is not FinalStep && step is not FreeFinalStep && step is not ErrorStep)

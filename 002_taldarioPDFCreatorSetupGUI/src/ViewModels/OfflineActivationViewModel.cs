@@ -4,7 +4,10 @@ using taldario.PDFCreator.Setup.GUI.Workflow;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>The activation text for the license key is checked by the license checker, which must accept it.</summary>
+    /// <summary>
+    /// The activation text for the license key is checked by the license checker, which must accept
+    /// it.
+    /// </summary>
     public class OfflineActivationViewModel : WorkflowViewModelBase
     {
         private readonly InteractiveLicenseCheck _licenseCheck;

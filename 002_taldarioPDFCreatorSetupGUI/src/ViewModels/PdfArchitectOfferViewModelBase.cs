@@ -6,7 +6,9 @@ using taldario.PDFCreator.Setup.Shared.Interfaces;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>Offers PDF Architect where the edition and the installed version allow it.</summary>
+    /// <summary>
+    /// Offers PDF Architect where the edition and the installed version allow it.
+    /// </summary>
     public abstract class PdfArchitectOfferViewModelBase : WorkflowViewModelBase
     {
         private readonly IEditionProperties _editionProperties;

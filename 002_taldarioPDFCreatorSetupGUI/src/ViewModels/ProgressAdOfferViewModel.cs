@@ -6,7 +6,9 @@ using taldario.PDFCreator.Setup.Shared.Translations;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>The progress step that shows the ad panel for at least the minimum display time.</summary>
+    /// <summary>
+    /// The progress step that shows the ad panel for at least the minimum display time.
+    /// </summary>
     public class ProgressAdOfferViewModel : ProgressViewModel
     {
         private Task _minimumDisplayTimeTask = Task.CompletedTask;

@@ -10,7 +10,9 @@ using taldario.PDFCreator.Setup.Shared.Interfaces;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>Install folder, components and desktop shortcut; for licensed editions the license key.</summary>
+    /// <summary>
+    /// Install folder, components and desktop shortcut; for licensed editions the license key.
+    /// </summary>
     public class StartViewModel : WorkflowViewModelBase, IStartViewModel
     {
         private readonly IInstallDirectoryHelper _installDirectoryHelper;
@@ -33,14 +35,17 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public bool IsLicensed => _licenseCheck.IsLicensed;
 
         /// <summary>
-        /// As UserInputHelper.ApplyRestrictions: offered by the edition and not installed in its latest version.
+        /// As UserInputHelper.ApplyRestrictions: offered by the edition and not installed in its
+        /// latest version.
         /// </summary>
         public bool OfferPdfArchitect
             => EditionProperties.OfferPdfArchitect != PdfArchitectOfferOptions.None && !_pdfArchitectHelper.IsLatestVersionIsInstalled();
         public ExclusiveAsyncCommand InstallCommand { get; }
         public UserInput Input => UserInput;
 
-        /// <summary>The user input arrives with the step; the view shows it once loaded.</summary>
+        /// <summary>
+        /// The user input arrives with the step; the view shows it once loaded.
+        /// </summary>
         public Task StartView_OnLoaded()
         {
             RaisePropertyChanged(nameof(Input));

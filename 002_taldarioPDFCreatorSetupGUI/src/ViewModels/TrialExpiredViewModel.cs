@@ -4,7 +4,9 @@ using taldario.PDFCreator.Setup.GUI.Workflow;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>A licensed edition without a license key: the trial has ended and a key must be entered.</summary>
+    /// <summary>
+    /// A licensed edition without a license key: the trial has ended and a key must be entered.
+    /// </summary>
     public class TrialExpiredViewModel : WorkflowViewModelBase
     {
         private readonly InteractiveLicenseCheck _licenseCheck;

@@ -4,7 +4,9 @@ using taldario.PDFCreator.Setup.GUI.Workflow;
 
 namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
-    /// <summary>A step's view model whose step runs until CompleteStep is called.</summary>
+    /// <summary>
+    /// A step's view model whose step runs until CompleteStep is called.
+    /// </summary>
     public abstract class WorkflowViewModelBase : ViewModelBase, IWorkflowViewModel
     {
         private TaskCompletionSource<object> _completion = new TaskCompletionSource<object>();

@@ -8,7 +8,9 @@ using taldario.PDFCreator.Setup.GUI.Workflow;
 
 namespace taldario.PDFCreator.Setup.GUI.Views
 {
-    /// <summary>Shows the current step, the close button and the overlays of the interaction request.</summary>
+    /// <summary>
+    /// Shows the current step, the close button and the overlays of the interaction request.
+    /// </summary>
     public partial class MainWindow
     {
         private readonly MainWindowViewModel _viewModel;
@@ -30,7 +32,10 @@ namespace taldario.PDFCreator.Setup.GUI.Views
             Overlay.Visibility = view == null ? Visibility.Collapsed : Visibility.Visible;
         }
 
-        /// <summary>The view model runs the steps once the window is loaded, and closes it through ClosingRequest.</summary>
+        /// <summary>
+        /// The view model runs the steps once the window is loaded, and closes it through
+        /// ClosingRequest.
+        /// </summary>
         public bool? ShowDialog(UserInput userInput)
         {
             _viewModel.ClosingRequest += (_, _) => Dispatcher.Invoke(() =>
@@ -42,7 +47,10 @@ namespace taldario.PDFCreator.Setup.GUI.Views
             return ShowDialog();
         }
 
-        /// <summary>Closing the window goes through the close button's command, which may ask first; without a close button it stays open.</summary>
+        /// <summary>
+        /// Closing the window goes through the close button's command, which may ask first; without
+        /// a close button it stays open.
+        /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
             if (!_closingRequested)

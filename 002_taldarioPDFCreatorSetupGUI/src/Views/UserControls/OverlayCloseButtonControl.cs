@@ -4,7 +4,10 @@ using System.Windows.Data;
 
 namespace taldario.PDFCreator.Setup.GUI.Views.UserControls
 {
-    /// <summary>Shows ControlContent with a close button in its top right corner that runs the overlay's CancelCommand.</summary>
+    /// <summary>
+    /// Shows ControlContent with a close button in its top right corner that runs the overlay's
+    /// CancelCommand.
+    /// </summary>
     public class OverlayCloseButtonControl : UserControl
     {
         public static readonly DependencyProperty ControlContentProperty = DependencyProperty.Register(nameof(ControlContent),
