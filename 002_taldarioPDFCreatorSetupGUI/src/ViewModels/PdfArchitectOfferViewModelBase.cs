@@ -25,8 +25,14 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public ICommand InstallCommand { get; }
         public ICommand SkipCommand { get; }
 
-        public override bool IsStepRequired(UserInput userInput)
-            => _editionProperties.OfferPdfArchitect != PdfArchitectOfferOptions.None && !_pdfArchitectHelper.IsLatestVersionIsInstalled();
+        public override bool IsStepRequired(UserInput userInput) => IsOffered(_editionProperties, _pdfArchitectHelper);
+
+        /// <summary>
+        /// As UserInputHelper.ApplyRestrictions: offered by the edition and not installed in its
+        /// latest version.
+        /// </summary>
+        public static bool IsOffered(IEditionProperties editionProperties, IPdfArchitectHelper pdfArchitectHelper)
+            => editionProperties.OfferPdfArchitect != PdfArchitectOfferOptions.None && !pdfArchitectHelper.IsLatestVersionIsInstalled();
 
         protected virtual void Answer(bool install)
         {

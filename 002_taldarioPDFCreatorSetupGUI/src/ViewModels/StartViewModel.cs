@@ -33,13 +33,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public IEditionProperties EditionProperties { get; }
         public bool IsLicensed => _licenseCheck.IsLicensed;
-
-        /// <summary>
-        /// As UserInputHelper.ApplyRestrictions: offered by the edition and not installed in its
-        /// latest version.
-        /// </summary>
-        public bool OfferPdfArchitect
-            => EditionProperties.OfferPdfArchitect != PdfArchitectOfferOptions.None && !_pdfArchitectHelper.IsLatestVersionIsInstalled();
+        public bool OfferPdfArchitect => PdfArchitectOfferViewModelBase.IsOffered(EditionProperties, _pdfArchitectHelper);
         public ExclusiveAsyncCommand InstallCommand { get; }
         public UserInput Input => UserInput;
 
