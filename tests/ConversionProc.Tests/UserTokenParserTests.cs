@@ -67,6 +67,20 @@ namespace ConversionProc.Tests
         }
 
         [Fact]
+        public void ElementsWithoutCharacters_AreCrossedWhileAdvancingAndMovingBack()
+        {
+            Assert.Equal(new[] { "a", "b" }, Parse(Element("[[[a:1]]]"), Element(""), Element("[[[b:2]]]")).Select(t => t.Name));
+
+            var other = new ParserStateContentElement { IsTextElement = false };
+            var state = new ParserState(new List<ParserStateContentElement> { Element("ab"), other, Element("cd") });
+            for (var i = 0; i < 4; i++)
+                state.MoveNextCharacter();
+            state.MoveBackTo(1);
+
+            Assert.Equal('b', state.CurrentCharacter.Content);
+        }
+
+        [Fact]
         public void DecrementIndexesOfTextElementAt_KeepsEarlierFragmentsDropsRemovedOnesAndShiftsLaterOnes()
         {
             var token = new ParsedToken("a", "b", new List<TokenAffectedFragmentIndex>

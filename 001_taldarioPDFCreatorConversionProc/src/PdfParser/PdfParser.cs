@@ -72,7 +72,7 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
                     {
                         var newGroupElement = GroupElement.CopyWithoutContent(outDocument, groupElement);
                         newElement = newGroupElement;
-                        ParsePageForUserTokens(groupElement.Group.Content, newGroupElement.Group.Content, outDocument, parsedFile);
+                        hasSplitToken |= ParsePageForUserTokens(groupElement.Group.Content, newGroupElement.Group.Content, outDocument, parsedFile);
                     }
                     else
                     {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -26,7 +27,8 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
         }
 
         public double CurrentHeuristic => CurrentCharacter.FragmentLineHeight;
-        public bool IsInConsumableTextState => !IsEndOfString && _parserStateContentElements[_contentElementIndex].IsTextElement;
+        public bool IsInConsumableTextState => !IsEndOfString && _parserStateContentElements[_contentElementIndex].IsTextElement
+            && _characterIndex < _parserStateContentElements[_contentElementIndex].Content.Count;
 
         public bool IsEndOfString { get; private set; }
 
@@ -37,7 +39,7 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
         {
             for (var i = _contentElementIndex; i < _parserStateContentElements.Count; i++)
             {
-                if (_parserStateContentElements[i].IsTextElement)
+                if (_parserStateContentElements[i].IsTextElement && _parserStateContentElements[i].Content.Count > 0)
                 {
                     _contentElementIndex = i;
                     _characterIndex = 0;
@@ -51,7 +53,7 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
         public void MoveNextCharacter()
         {
             _characterIndex++;
-            if (_characterIndex == _parserStateContentElements[_contentElementIndex].Content.Count)
+            if (_characterIndex >= (_parserStateContentElements[_contentElementIndex].Content?.Count ?? 0))
             {
                 _contentElementIndex++;
                 _characterIndex = 0;
@@ -84,7 +86,7 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
                 return;
 
             _contentElementIndex--;
-            _characterIndex = _parserStateContentElements[_contentElementIndex].Content.Count - 1;
+            _characterIndex = Math.Max((_parserStateContentElements[_contentElementIndex].Content?.Count ?? 0) - 1, 0);
             _numConsumedCharacters--;
         }
 
