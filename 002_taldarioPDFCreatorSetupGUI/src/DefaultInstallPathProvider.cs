@@ -22,8 +22,8 @@ namespace taldario.PDFCreator.Setup.GUI
         {
             try
             {
-                var installDir = Registry.LocalMachine.OpenSubKey($@"SOFTWARE\taldario\{_editionProperties.InstallFolderName}\Program")
-                    ?.GetValue("ApplicationPath")?.ToString();
+                using var programKey = Registry.LocalMachine.OpenSubKey($@"SOFTWARE\taldario\{_editionProperties.InstallFolderName}\Program");
+                var installDir = programKey?.GetValue("ApplicationPath")?.ToString();
 
                 if (!string.IsNullOrEmpty(installDir))
                     return installDir;
