@@ -7,7 +7,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow;
 /// <summary>
 /// Registered under the Task step id, which ArchitectBusinessStep also uses.
 /// </summary>
-public class ArchitectSecondChanceStep : WorklflowStepBase<ArchitectSecondChanceViewModel, ArchitectSecondChanceView>
+public class ArchitectSecondChanceStep : WorkflowStepBase<ArchitectSecondChanceViewModel, ArchitectSecondChanceView>
 {
     public ArchitectSecondChanceStep(ArchitectSecondChanceViewModel viewModel, ArchitectSecondChanceView userControl) :
         base(viewModel, userControl, WorkflowStep.Task)

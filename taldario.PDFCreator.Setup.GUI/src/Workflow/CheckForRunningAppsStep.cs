@@ -7,7 +7,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow;
 /// <summary>
 /// Binds the running-applications check to its view; its step id is RunningApps.
 /// </summary>
-public class CheckForRunningAppsStep : WorklflowStepBase<CheckForRunningAppsViewModel, CheckRunningAppsView>
+public class CheckForRunningAppsStep : WorkflowStepBase<CheckForRunningAppsViewModel, CheckRunningAppsView>
 {
     public CheckForRunningAppsStep(CheckForRunningAppsViewModel viewModel, CheckRunningAppsView userControl) : base(viewModel,
         userControl, WorkflowStep.RunningApps)

@@ -10,7 +10,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow;
 /// Besides acting as a normal step, exposes ShowError so callers can route an exception to the
 /// error view.
 /// </summary>
-public class ErrorStep : WorklflowStepBase<ErrorViewModel, ErrorView>, IErrorStep
+public class ErrorStep : WorkflowStepBase<ErrorViewModel, ErrorView>, IErrorStep
 {
     private readonly ErrorViewModel _viewModel;
 

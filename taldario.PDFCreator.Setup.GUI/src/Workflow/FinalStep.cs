@@ -8,14 +8,14 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow;
 /// FinalStep and FreeFinalStep both show FinalView under the Final id; each brings its own view
 /// model.
 /// </summary>
-public class FinalStep : WorklflowStepBase<FinalViewModel, FinalView>
+public class FinalStep : WorkflowStepBase<FinalViewModel, FinalView>
 {
     public FinalStep(FinalViewModel viewModel, FinalView userControl) : base(viewModel, userControl, WorkflowStep.Final)
     {
     }
 }
 
-public class FreeFinalStep : WorklflowStepBase<FreeFinalViewModel, FinalView>
+public class FreeFinalStep : WorkflowStepBase<FreeFinalViewModel, FinalView>
 {
     public FreeFinalStep(FreeFinalViewModel viewModel, FinalView userControl) : base(viewModel, userControl, WorkflowStep.Final)
     {

@@ -7,7 +7,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow;
 /// <summary>
 /// Same ProgressView and Progress id as ProgressStep, but driven by the ad-offer view model.
 /// </summary>
-public class ProgressAdOfferStep : WorklflowStepBase<ProgressAdOfferViewModel, ProgressView>
+public class ProgressAdOfferStep : WorkflowStepBase<ProgressAdOfferViewModel, ProgressView>
 {
     public ProgressAdOfferStep(ProgressAdOfferViewModel viewModel, ProgressView userControl) : base(viewModel, userControl, WorkflowStep.Progress)
     {

@@ -7,7 +7,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow;
 /// <summary>
 /// Plain progress step; ProgressAdOfferStep reuses the same view and Progress id.
 /// </summary>
-public class ProgressStep : WorklflowStepBase<ProgressViewModel, ProgressView>
+public class ProgressStep : WorkflowStepBase<ProgressViewModel, ProgressView>
 {
     public ProgressStep(ProgressViewModel viewModel, ProgressView userControl) : base(viewModel, userControl,
         WorkflowStep.Progress)

@@ -8,7 +8,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow;
 /// Shares ServiceConfigView and the ServiceConfig id with the terminal-server variant; only the
 /// view model differs.
 /// </summary>
-public class ServiceConfigStepServer : WorklflowStepBase<ServiceConfigViewModelServer, ServiceConfigView>
+public class ServiceConfigStepServer : WorkflowStepBase<ServiceConfigViewModelServer, ServiceConfigView>
 {
     public ServiceConfigStepServer(ServiceConfigViewModelServer viewModel, ServiceConfigView userControl)
         : base(viewModel, userControl, WorkflowStep.ServiceConfig)

@@ -8,7 +8,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow;
 /// Same view and ServiceConfig id as the server variant; the terminal-server view model supplies
 /// the behaviour.
 /// </summary>
-public class ServiceConfigStepTerminalServer : WorklflowStepBase<ServiceConfigViewModelTerminalServer, ServiceConfigView>
+public class ServiceConfigStepTerminalServer : WorkflowStepBase<ServiceConfigViewModelTerminalServer, ServiceConfigView>
 {
     public ServiceConfigStepTerminalServer(ServiceConfigViewModelTerminalServer viewModel, ServiceConfigView userControl)
         : base(viewModel, userControl, WorkflowStep.ServiceConfig)

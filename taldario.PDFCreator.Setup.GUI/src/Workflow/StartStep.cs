@@ -7,7 +7,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow;
 /// <summary>
 /// Pairs the start view model with its view under the Start step id.
 /// </summary>
-public class StartStep : WorklflowStepBase<StartViewModel, StartView>
+public class StartStep : WorkflowStepBase<StartViewModel, StartView>
 {
     public StartStep(StartViewModel viewModel, StartView userControl) : base(viewModel, userControl, WorkflowStep.Start)
     {

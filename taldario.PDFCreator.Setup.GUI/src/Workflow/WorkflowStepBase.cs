@@ -5,7 +5,7 @@ using System.Windows.Controls;
 
 namespace taldario.PDFCreator.Setup.GUI.Workflow;
 
-public abstract class WorklflowStepBase<T1, T2> : IWorkflowStep where T1 : IWorkflowViewModel where T2 : UserControl
+public abstract class WorkflowStepBase<TViewModel, TView> : IWorkflowStep where TViewModel : IWorkflowViewModel where TView : UserControl
 {
     private readonly IWorkflowViewModel _viewModel;
 
@@ -15,7 +15,7 @@ public abstract class WorklflowStepBase<T1, T2> : IWorkflowStep where T1 : IWork
 
     public UserControl WindowContent { get; }
 
-    protected WorklflowStepBase(T1 viewModel, T2 userControl, WorkflowStep stepId)
+    protected WorkflowStepBase(TViewModel viewModel, TView userControl, WorkflowStep stepId)
     {
         _viewModel = viewModel;
         WindowContent = userControl;
