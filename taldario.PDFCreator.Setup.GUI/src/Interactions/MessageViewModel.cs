@@ -15,7 +15,7 @@ public class MessageViewModel : OverlayViewModelBase<MessageInteraction, Message
 
     public MessageViewModel(ITranslationUpdater translationUpdater) : base(translationUpdater)
     {
-        LeftButtonCommand = new DelegateCommand(ButtonLeftExecute);
+        LeftButtonCommand = new DelegateCommand(LeftButtonExecute);
         MiddleButtonCommand = new DelegateCommand(MiddleButtonExecute, MiddleButtonCanExecute);
         RightButtonCommand = new DelegateCommand(RightButtonExecute, RightButtonCanExecute);
 
@@ -55,7 +55,7 @@ public class MessageViewModel : OverlayViewModelBase<MessageInteraction, Message
         FinishInteraction();
     }
 
-    private void ButtonLeftExecute(object obj)
+    private void LeftButtonExecute(object obj)
     {
         switch (Interaction.Buttons)
         {
