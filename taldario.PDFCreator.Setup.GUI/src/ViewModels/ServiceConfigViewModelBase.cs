@@ -115,17 +115,17 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             }
             else
             {
-                const int ERROR_LOGON_FAILURE_USER_DONT_HAVE_SERVICE = 1326;
-                const int ERROR_LOGON_FAILURE_NO_SERVICE_USER = 1385;
+                const int ERROR_LOGON_FAILURE = 1326;
+                const int ERROR_LOGON_TYPE_NOT_GRANTED = 1385;
 
                 var lastWin32Error = _serviceLogonCheckHelper.GetLastWin32Error();
                 switch (lastWin32Error)
                 {
-                    case ERROR_LOGON_FAILURE_USER_DONT_HAVE_SERVICE:
+                    case ERROR_LOGON_FAILURE:
                         userMessage = Translation.LogonFailedMessage;
                         break;
 
-                    case ERROR_LOGON_FAILURE_NO_SERVICE_USER:
+                    case ERROR_LOGON_TYPE_NOT_GRANTED:
                         userMessage = Translation.NoServiceUserErrorMessage;
                         break;
 
