@@ -83,8 +83,7 @@ namespace taldario.PDFCreator.Setup.GUI
 
             // Logs are copied and the final install check is sent even when a launch condition
             // failed.
-            var logFile = _setupRunner.LogFile;
-            _loggingHelper.CopyLogFilesToFolder(userInput, exitReason, logFile);
+            _loggingHelper.CopyLogFilesToFolder(userInput, exitReason, _setupRunner.LogFile);
 
             _guiInstallCheckRunner.Run(userInput);
 

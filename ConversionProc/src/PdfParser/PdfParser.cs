@@ -177,8 +177,7 @@ namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing.PdfParser
             string baseName, filename;
             do
             {
-                var fileNameWithoutExtension = SystemInterface.IO.PathSafe.GetFileNameWithoutExtension(originalFilename);
-                baseName = fileNameWithoutExtension.Substring(0, Math.Min(inputFileNameLength, 12));
+                baseName = originalName.Substring(0, Math.Min(inputFileNameLength, 12));
                 filename = $"{baseName}_{Guid.NewGuid()}.pdf";
                 filename = SystemInterface.IO.PathSafe.Combine(folder, filename);
             } while (File.Exists(filename));
